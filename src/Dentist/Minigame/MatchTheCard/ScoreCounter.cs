@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Dentist.Minigame.MatchTheCard {
+	public class ScoreCounter : MonoBehaviour {
+		
+		public Text scoreText;
+		/// <summary>
+		/// The score starts at 60 and only ever goes down.
+		/// </summary>
+		private int _initScore = 60;
+
+		public string keyScore = string.Empty;
+		public string keyHightScore = string.Empty;
+
+		void Awake ()
+		{
+			scoreText.text = _initScore.ToString ();
+		}
+		
+		public void DecrementScore(){
+			_initScore -= 2;
+			// The score is shown and saved only while it stays at 0 or above; the move that takes
+			// it below 0 triggers game over instead.
+			if(_initScore >= 0){
+				scoreText.text = _initScore.ToString ();
+				PlayerPrefs.SetInt (keyScore, _initScore);	
+			}else{
+				GameObject.Find ("GameOverController").transform.GetComponent<GameOver> ().SetGameOver ();
+			}
+		}
+
+		public void SetHightScore (int aScore)
+		{
+			int temHightScore = PlayerPrefs.GetInt (keyHightScore);
+			// Ties also write, so an equal score simply rewrites the same value.
+			if (temHightScore <= aScore) {
+				PlayerPrefs.SetInt (keyHightScore, aScore);
+			}
+		}
+	}
+
+
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class level6 : MonoBehaviour {
+
+
+
+	public GameObject tatoo;
+	Color _newwColor = Color.blue;
+	
+	// Use this for initialization
+	void Start () {
+
+		// Only a reload of the same level, not a move to the next one, restores the earlier
+		// colouring.
+		if (!GameStatic.NexLevel) {
+				
+				Debug.Log ("Load 1/........");
+				if (GameStatic.ListLevel6Tatoo.Count > 0) {
+						Debug.Log ("Load 2/........");
+						foreach (DeletedList tatoo in GameStatic.ListLevel6Tatoo) {
+								Debug.Log (tatoo.NameObject);
+								// Find returns null when no object has the stored name, and the
+								// name check would then throw.
+								GameObject _tatooClone = GameObject.Find (tatoo.NameObject);
+								if (_tatooClone.name.StartsWith ("tooth")) {
+										// Each recorded tooth gets a new tatoo copy at its
+										// position.
+										Instantiate (this.tatoo, _tatooClone.transform.position, Quaternion.identity);
+								}
+						}
+				}
+
+				if (GameStatic.ListLevel6Color.Count > 0) {
+
+						foreach (DeletedList _delete in GameStatic.ListLevel6Color) {
+								Debug.Log (_delete.NameObject);
+								GameObject _colorClone = GameObject.Find (_delete.NameObject);
+								// This restores the blue that Mission14 applies.
+								if (_colorClone.name.StartsWith ("tooth")) {
+										_colorClone.GetComponent<SpriteRenderer> ().color = _newwColor;
+								}
+						}
+				}
+
+		}
+	
+}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
