@@ -1,0 +1,6 @@
+namespace Dentist.Minigame.Fishing
+{
+    public class GamePauseDialog : BaseDialog
+    {
+    }
+}
