@@ -1,5 +1,5 @@
 // The host: the Unity player's part for the game. It builds the scenes, loads the one named on
-// the command line, then reads commands from standard input, one a line, and runs frames.
+// the command line (Home by default), then reads commands from standard input, one a line.
 using System;
 
 namespace Host
@@ -8,6 +8,12 @@ namespace Host
     {
         public static void Main(string[] args)
         {
+            Driver.Boot(args.Length > 0 ? args[0] : "Home");
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Driver.Run(line);
+            }
         }
     }
 }

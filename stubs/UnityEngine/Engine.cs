@@ -25,6 +25,10 @@ namespace UnityEngine
         /// <summary>Forgets the scene, the registered scenes, time, input, prefs and the random seed.</summary>
         public static void Reset()
         {
+            foreach (GameObject root in roots.ToArray())
+            {
+                DestroyNow(root);
+            }
             roots.Clear();
             scenes.Clear();
             sceneOrder.Clear();
