@@ -1,0 +1,63 @@
+// The scene SortToolGame (SortTools): the shared mini-game parts, the home items on the left and
+// right, the queue of tool items in the middle, and their spawners, as the editor would hold them.
+using UnityEngine;
+using static Host.Build;
+
+namespace Host
+{
+    // Inside the namespace, so that SortTools' GameController comes before the global one.
+    using Dentist.Minigame.SortTools;
+
+    public static class SortToolScene
+    {
+        static readonly string[] tools = { "Brush", "Mirror", "Pliers", "Drill" };
+
+        [Scene("SortToolGame")]
+        public static void SortToolGame()
+        {
+            MiniGameParts p = MiniGameParts.Make(true, true);
+            GameController gc = Obj("GameController").AddComponent<GameController>();
+            gc.scoreControl = p.score;
+            gc.timerStart = p.timerStart;
+            gc.timer = p.timer;
+            gc.gameOver = p.gameOver;
+            gc.gameOverDialog = p.gameOverDialog;
+            gc.gameChoseItemDialog = p.gameChoseItemDialog;
+            gc.gamePauseDialog = MiniGameParts.Dialog<GamePauseDialog>("GamePauseDialog", p.ui, "OnClickResume", "OnClickQuit");
+            gc.gameTargetDialog = MiniGameParts.Dialog<GameTargetDialog>("GameTargetDialog", p.ui, "onClickDone");
+            gc.gameTargetDialog.scorePlayer = Label("ScorePlayer", gc.gameTargetDialog.gameObject);
+            gc.gameTargetDialog.targetScore = Label("TargetScore", gc.gameTargetDialog.gameObject);
+            // As the editor wires it: the pause button shows the dialog and pauses the game.
+            Driver.Wire(Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow), gc.GamePause);
+
+            HomItemSpawner homes = Obj("HomItemSpawner").AddComponent<HomItemSpawner>();
+            homes.rightContainer = Obj("RightContainer", null, 2.2f).transform;
+            homes.leftContainer = Obj("LeftContainer", null, -2.2f).transform;
+            // Even slots under the right container, odd under the left, as HomItemSpawner parents them.
+            homes.posHomItem = new Transform[4];
+            for (int i = 0; i < 4; i++)
+            {
+                homes.posHomItem[i] = Obj("Pos" + i, (i % 2 == 0 ? homes.rightContainer : homes.leftContainer).gameObject, 0f, i < 2 ? 1.5f : -1.5f).transform;
+            }
+
+            ToolItemSpawner spawner = Obj("ToolItemSpawner").AddComponent<ToolItemSpawner>();
+            spawner.toolItemContainer = Obj("ToolContainer").transform;
+            homes.itemPrefab = new GameObject[4];
+            spawner.toolItemPrefab = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject hom = Obj("Hom" + tools[i]);
+                Sprite(hom, "hom_" + tools[i]);
+                hom.AddComponent<HomItem>().type = (TypeItem)i;
+                homes.itemPrefab[i] = Prefab(hom);
+
+                GameObject tool = Obj("Tool" + tools[i]);
+                Sprite(tool, "tool_" + tools[i]);
+                tool.AddComponent<ToolItem>().type = (TypeItem)i;
+                Anim(tool);
+                Box<BoxCollider2D>(tool, 1.5f, 1.5f);
+                spawner.toolItemPrefab[i] = Prefab(tool);
+            }
+        }
+    }
+}
