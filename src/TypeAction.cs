@@ -1,6 +1,9 @@
 /// <summary>
-/// The fishing hook's states: DIDONG swings the line.
+/// The fishing hook's states: DIDONG swings the line, THA drops the hook along it, KEO pulls it
+/// back up.
 /// </summary>
 public enum TypeAction {
-	DIDONG
+	DIDONG,
+	THA,
+	KEO
 }
