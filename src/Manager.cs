@@ -5,4 +5,16 @@ using UnityEngine;
 /// </summary>
 public class Manager : MonoBehaviour {
 	public static int Level = 1;
+	// One prefab per level: its GameController, six tools and the treatments.
+	public GameObject[] levels;
+
+	/// <summary>
+	/// Reads the level LevelBtn stored (1 when missing), puts that level's content into the scene,
+	/// and lets the microscope find level 5's objects in it.
+	/// </summary>
+	void Awake () {
+		Level = PlayerPrefs.GetInt ("Level", 1);
+		Instantiate (levels [Level - 1]);
+		GetComponent<ControlMicroscope> ().InitStart ();
+	}
 }
