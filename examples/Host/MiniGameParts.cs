@@ -85,7 +85,8 @@ namespace Host
             p.gameOverDialog = Dialog<GameOverDialog>("GameOverDialog", p.ui, "OnlickDone");
             p.gameOverDialog.score = Label("Score", p.gameOverDialog.gameObject);
             p.gameOverDialog.hightScore = Label("HightScore", p.gameOverDialog.gameObject);
-            p.gameChoseItemDialog = Dialog<GameChoseItemDialog>("GameChoseItemDialog", p.ui);
+            p.gameChoseItemDialog = Dialog<GameChoseItemDialog>("GameChoseItemDialog", p.ui, "OnClickItem");
+            p.gameChoseItemDialog.imageTool = Obj("ToolImage", p.gameChoseItemDialog.gameObject).AddComponent<Image>();
             return p;
         }
 

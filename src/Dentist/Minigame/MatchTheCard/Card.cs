@@ -105,6 +105,7 @@ namespace Dentist.Minigame.MatchTheCard {
 	
 			GameController.Instance.SetClickCardEvent ();
 			_anim.Play ("CardFlip_On");
+			CardFlipOnChange ();
 			StartCoroutine(WaitForAnimationEnd(_anim, 0));
 
             AudioMinigame.Instance.PlayAudioCardFlip();
@@ -120,6 +121,7 @@ namespace Dentist.Minigame.MatchTheCard {
 		public void PlayAniamtionOff()
 		{
 			_anim.Play ("CardFlip_Off");
+			CardFlipOffChange ();
 			StartCoroutine(WaitForAnimationEnd(_anim, 1));
 		}
 
