@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Bird = Dentist.Minigame.FlappyBird.GameController;
+using Cards = Dentist.Minigame.MatchTheCard.CardSpawnController;
+using Match = Dentist.Minigame.MatchTheCard.GameController;
+
+namespace Dentist.Tests
+{
+    public class BirdAndCardTests
+    {
+        static void Run(params string[] lines) { foreach (string l in lines) Driver.Run(l); }
+        static bool On(string name) { return GameObject.Find(name) != null; }
+        static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+        static string Face(GameObject card) { return card.GetComponent<SpriteRenderer>().sprite.name; }
+        static void Click(GameObject g) { Run(FormattableString.Invariant($"click {g.transform.position.x} {g.transform.position.y}")); }
+        static void Pair(GameObject a, GameObject b) { Click(a); Click(b); Run("wait 1.6"); }
+        static List<IGrouping<string, GameObject>> Deal() { Run("wait 4.2"); return Cards.Instance.listCardControl.GroupBy(c => c.name).ToList(); }
+        static void Misses(List<IGrouping<string, GameObject>> p, int n) { for (int i = 0; i < n; i++) Pair(p[0].First(), p[1].First()); }
+        static void Win(List<IGrouping<string, GameObject>> p) { Misses(p, 1); foreach (var g in p) Pair(g.First(), g.Last()); Run("wait 1.2"); }
+
+        static Rigidbody2D StartBird(int seed)
+        {
+            Driver.Boot("BirdGame");
+            UnityEngine.Random.InitState(seed);
+            return GameObject.Find("Bird").GetComponent<Rigidbody2D>();
+        }
+
+        [Fact]
+        public void BirdCountsDownFliesFlapsScoresPicksUpAToothAndDiesOnTheGround()
+        {
+            GameStatic.NexLevel = true;
+            Rigidbody2D bird = StartBird(1);
+            foreach (string stage in new[] { "Time3", "Time2", "Time1", "Go" })
+            {
+                Run(stage == "Time3" ? "wait 0.5" : "wait 1");
+                Assert.True(On(stage) && bird.velocity.x == 0f, stage);
+            }
+            Run("wait 0.7", "click 0 0");
+            Assert.Equal(GameState.PLAYING, Bird.Instance.gameState);
+            float flap = bird.velocity.y;
+            Run("click 0 0");
+            Assert.True(flap > 6f && bird.velocity.y < flap && bird.velocity.x == 2f);
+            Run("wait 1", "click 0 0", "wait 1", "click 0 0", "wait 1", "click 0 0");
+            float time = Timer.Instance.totalTime;
+            Run("wait 1");
+            Assert.InRange(Timer.Instance.totalTime - time, 1.95f, 2.05f);
+            Assert.True(Text("TimerPlus3") == "+3" && GameObject.Find("TimerPlus3").transform.position.y > bird.transform.position.y + 2.6f);
+            Run("wait 0.5");
+            Assert.False(On("TimerPlus3"));
+            Assert.InRange(int.Parse(Text("ScoreText")), 4 * (Time.time - 4.1f) - 2, 4 * (Time.time - 4.1f) + 1);
+            Run("wait 3");
+            Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y < -4.5f);
+        }
+
+        [Fact]
+        public void BirdDiesOnMayBlackAndWhenTheTimerRunsOut()
+        {
+            foreach (int seed in new[] { 2, 22 })
+            {
+                Rigidbody2D bird = StartBird(seed);
+                Run("wait 4.2");
+                for (int k = 0; k < 90 && Bird.Instance.gameState == GameState.PLAYING; k++) Run("click 0 0", "wait 0.98");
+                Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y > 4f);
+                Assert.Equal(seed == 22, Timer.Instance.totalTime == 0f);
+            }
+        }
+
+        [Fact]
+        public void CardsLieInPairsAMissTurnsBackAndCostsTwoEightPairsEndTheGame()
+        {
+            Driver.Boot("MatchTheCard");
+            var pairs = Deal();
+            Assert.True(pairs.Count == 8 && pairs.All(p => p.Count() == 2 && p.All(c => Face(c) == "card_back")));
+            Click(pairs[0].First());
+            Click(pairs[1].First());
+            Assert.Equal(pairs[1].Key, Face(pairs[1].First()));
+            Run("wait 1.6");
+            Assert.True(Face(pairs[0].First()) == "card_back" && Text("ScoreText") == "58");
+            foreach (var p in pairs) Pair(p.First(), p.Last());
+            Assert.True(pairs.All(p => p.All(c => Face(c) == p.Key)));
+            Assert.Equal(GameState.GAMEOVER, Match.Instance.gameState);
+        }
+
+        [Fact]
+        public void ClicksOnAnOpenCardOrBeyondTwoOpenCardsAreIgnored()
+        {
+            Driver.Boot("MatchTheCard");
+            var pairs = Deal();
+            Click(pairs[0].First());
+            Click(pairs[0].First());
+            Click(pairs[1].First());
+            Click(pairs[2].First());
+            Assert.True(Match.Instance.clickCardCount == 2 && Face(pairs[2].First()) == "card_back");
+            Run("wait 1.6");
+            Assert.Equal("58", Text("ScoreText"));
+        }
+
+        [Fact]
+        public void PauseStopsTimeQuitLoadsTheMenuAndGameOverShowsScoreAndBest()
+        {
+            GameStatic.NexLevel = true;
+            Rigidbody2D bird = StartBird(1);
+            Run("wait 4.2", "button BtnPause");
+            Vector3 at = bird.transform.position;
+            Run("wait 1");
+            Assert.True(Time.timeScale == 0f && bird.transform.position == at && On("GamePauseDialog"));
+            Run("button BtnOnClickResume", "wait 0.2");
+            Assert.True(Time.timeScale == 1f && bird.transform.position.x > at.x && !On("GamePauseDialog"));
+            Run("wait 3");
+            Assert.True(On("GameOverDialog") && Bird.Instance.gameOverDialog.hightScore.text == Text("ScoreText"));
+            Run("button BtnPause", "button BtnOnClickQuit");
+            Assert.Equal("miniGameManager", Application.loadedLevelName);
+
+            GameStatic.LuckyBoxOk = false;
+            Driver.Boot("MatchTheCard");
+            Run("pref matchthecard_hightscore 70");
+            Win(Deal());
+            Assert.True(GameStatic.NexLevel && Text("Score") == "58" && Text("HightScore") == "70");
+            Run("button BtnOnlickDone");
+            Assert.Equal("miniGameManager", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void AWinAgainstTheTargetLetsThePlayerPickTheLockedToolAndGoBackToTheLevel()
+        {
+            GameStatic.LuckyBoxOk = false;
+            GameStatic.ImageToolLock = new Sprite("Tools12");
+            bool unlocked = false;
+            MiniGameDelegate.unlockItemDelegate = u => unlocked = u;
+            Driver.Boot("miniGameManager");
+            Run("pref unlock_tool 1", "button BtnMatchCard", "button BtnPlay");
+            Win(Deal());
+            Assert.True(Text("ScorePlayer") == "58" && Match.Instance.gameTargetDialog.targetScore.text == "35");
+            Run("button BtnonClickDone");
+            Assert.Equal("Tools12", GameObject.Find("ToolImage").GetComponent<Image>().sprite.name);
+            Run("button BtnOnClickItem");
+            MiniGameDelegate.unlockItemDelegate = null;
+            Assert.True(GameStatic.WinMiniGame && GameStatic.LuckyBoxOk && unlocked);
+            Assert.Equal("GamePlay", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void AScoreUnderZeroEndsTheCardGameAndGoesBackToTheLevelStillLocked()
+        {
+            GameStatic.LuckyBoxOk = false;
+            Driver.Boot("miniGameManager");
+            Run("pref unlock_tool 1", "button BtnMatchCard", "button BtnPlay");
+            var pairs = Deal();
+            Misses(pairs, 30);
+            Assert.True(Text("ScoreText") == "0" && !On("BlackBG"));
+            Misses(pairs, 1);
+            Run("wait 1.2");
+            Assert.True(On("BlackBG") && Text("ScorePlayer") == "0");
+            Run("button BtnonClickDone");
+            Assert.True(!GameStatic.WinMiniGame && !GameStatic.LuckyBoxOk && Application.loadedLevelName == "GamePlay");
+        }
+
+        [Fact]
+        public void TheMiniGamesPlayFlapAndCardFlipOnlyWithSoundOn()
+        {
+            foreach (int sound in new[] { 1, 0 })
+            {
+                Driver.Boot("miniGameManager");
+                Run("pref sound " + sound, "button BtnBird", "button BtnPlay", "wait 4.2", "click 0 0", "wait 0.1");
+                List<AudioClip> played = AudioMinigame.Instance.audioSource.played;
+                Run("button BtnPause", "button BtnOnClickQuit", "button BtnMatchCard", "button BtnPlay");
+                Click(Deal()[0].First());
+                played.AddRange(AudioMinigame.Instance.audioSource.played);
+                Assert.Equal(sound == 1 ? "birdFlap cardFlip" : "", string.Join(" ", played.Select(c => c.name)));
+            }
+        }
+    }
+}
