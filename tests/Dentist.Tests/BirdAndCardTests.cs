@@ -128,26 +128,36 @@ namespace Dentist.Tests
         [Fact]
         public void AWinAgainstTheTargetLetsThePlayerPickTheLockedToolAndGoBackToTheLevel()
         {
-            GameStatic.LuckyBoxOk = false;
-            GameStatic.ImageToolLock = new Sprite("Tools12");
+            GameStatic.NexLevel = true;
+            GameStatic.LuckyBoxOk = GameStatic.Done_mission = false;
+            GameStatic.LockTool = new[] { 7, 7, 3, 1, 3, 0 };
+            GameStatic.DeletedObject.Clear();
+            GameController.canWin = true;
             bool unlocked = false;
             MiniGameDelegate.unlockItemDelegate = u => unlocked = u;
-            Driver.Boot("miniGameManager");
-            Run("pref unlock_tool 1", "button BtnMatchCard", "button BtnPlay");
+            Driver.Boot("Home");
+            Run("pref MaxLevel 3", "wait 0.1", "click -1.5 -5", "wait 0.04");
+            Run("press -1 -4", "move -1 0", "wait 0.04", "release", "wait 1.1", "click 1 -4");
+            Run("button BtnMatchCard", "button BtnPlay");
             Win(Deal());
             Assert.True(Text("ScorePlayer") == "58" && Match.Instance.gameTargetDialog.targetScore.text == "35");
             Run("button BtnonClickDone");
             Assert.Equal("Tools12", GameObject.Find("ToolImage").GetComponent<Image>().sprite.name);
-            Run("button BtnOnClickItem");
+            Run("button BtnOnClickItem", "wait 0.04");
             MiniGameDelegate.unlockItemDelegate = null;
-            Assert.True(GameStatic.WinMiniGame && GameStatic.LuckyBoxOk && unlocked);
-            Assert.Equal("GamePlay", Application.loadedLevelName);
+            Assert.True(GameStatic.WinMiniGame && unlocked && !GameStatic.LuckyBoxOk);
+            Assert.True(Application.loadedLevelName == "GamePlay" && !On("Lock") && !On("slide3_1"));
+            Assert.Equal(7, PlayerPrefs.GetInt("Locktool2"));
+            Assert.Equal(0, GameStatic.nhiemvu.Find(d => d.missionName == "Tools3").number);
+            Run("press 1 -4", "move 1 0");
+            Assert.Equal(0f, GameObject.Find("Tools12").transform.position.y, 3);
         }
 
         [Fact]
         public void AScoreUnderZeroEndsTheCardGameAndGoesBackToTheLevelStillLocked()
         {
             GameStatic.LuckyBoxOk = false;
+            GameStatic.LockTool = new[] { 7, 7, 3, 1, 3, 0 };
             Driver.Boot("miniGameManager");
             Run("pref unlock_tool 1", "button BtnMatchCard", "button BtnPlay");
             var pairs = Deal();
@@ -156,8 +166,10 @@ namespace Dentist.Tests
             Misses(pairs, 1);
             Run("wait 1.2");
             Assert.True(On("BlackBG") && Text("ScorePlayer") == "0");
-            Run("button BtnonClickDone");
+            PlayerPrefs.SetInt("Level", 3);
+            Run("button BtnonClickDone", "wait 0.04");
             Assert.True(!GameStatic.WinMiniGame && !GameStatic.LuckyBoxOk && Application.loadedLevelName == "GamePlay");
+            Assert.True(On("Lock") && !GameObject.Find("Tools12").GetComponent<Collider2D>().enabled);
         }
 
         [Fact]

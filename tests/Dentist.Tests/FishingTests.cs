@@ -20,6 +20,7 @@ namespace Dentist.Tests
         /// <summary>miniGameManager → fishing entry → Play (the countdown follows).</summary>
         static void Play(int unlockTool, string play = "BtnPlay")
         {
+            GameStatic.LuckyBoxOk = false;
             Driver.Boot("miniGameManager");
             Run("pref unlock_tool " + unlockTool, "pref sound 1", "button BtnFishing", "button " + play);
         }

@@ -13,6 +13,7 @@ namespace Dentist.Tests
         // SortToolGame from the mini-game menu, run past its countdown.
         static void Play(int sound = 0)
         {
+            GameStatic.LuckyBoxOk = false;
             Driver.Boot("miniGameManager");
             Driver.Run("pref sound " + sound);
             Driver.Run("button BtnSortTool");
