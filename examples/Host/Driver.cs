@@ -31,7 +31,7 @@ namespace Host
         {
             Engine.Reset();
             // Scenes that no builder holds yet are reached as a blank scene.
-            foreach (string name in new[] { "GameHitIt", "JumpNow" })
+            foreach (string name in new[] { "JumpNow" })
             {
                 Engine.RegisterScene(name, () => { wiring.Clear(); Build.MainCamera(); });
             }
