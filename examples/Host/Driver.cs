@@ -30,11 +30,6 @@ namespace Host
         public static void Boot(string sceneName)
         {
             Engine.Reset();
-            // Scenes that no builder holds yet are reached as a blank scene.
-            foreach (string name in new[] { "JumpNow" })
-            {
-                Engine.RegisterScene(name, () => { wiring.Clear(); Build.MainCamera(); });
-            }
             foreach (Type type in typeof(Driver).Assembly.GetTypes())
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
