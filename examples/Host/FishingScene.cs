@@ -19,10 +19,7 @@ namespace Host
             game.gameOver = p.gameOver;
             game.gameOverDialog = p.gameOverDialog;
             game.gameChoseItemDialog = p.gameChoseItemDialog;
-            game.gamePauseDialog = MiniGameParts.Dialog<Fishing.GamePauseDialog>("GamePauseDialog", p.ui, "OnClickResume", "OnClickQuit");
-            game.gameTargetDialog = MiniGameParts.Dialog<Fishing.GameTargetDialog>("GameTargetDialog", p.ui, "onClickDone");
-            game.gameTargetDialog.scorePlayer = Label("ScorePlayer", game.gameTargetDialog.gameObject);
-            game.gameTargetDialog.targetScore = Label("Target", game.gameTargetDialog.gameObject);
+            p.Dialogs(out game.gamePauseDialog, out game.gameTargetDialog);
 
             // Rows from SpawnController's minPositionSpawnY to maxPostitionSpawnY; SpawnFish picks
             // a prefab by the row's index, so there are as many prefabs as rows.

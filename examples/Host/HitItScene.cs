@@ -21,10 +21,7 @@ namespace Host
             game.gameOver = p.gameOver;
             game.gameOverDialog = p.gameOverDialog;
             game.gameChoseItemDialog = p.gameChoseItemDialog;
-            game.gamePauseDialog = MiniGameParts.Dialog<GamePauseDialog>("GamePauseDialog", p.ui, "OnClickResume", "OnClickQuit");
-            game.gameTargetDialog = MiniGameParts.Dialog<GameTargetDialog>("GameTargetDialog", p.ui, "onClickDone");
-            game.gameTargetDialog.scorePlayer = Label("ScorePlayer", game.gameTargetDialog.gameObject);
-            game.gameTargetDialog.targetScore = Label("Target", game.gameTargetDialog.gameObject);
+            p.Dialogs(out game.gamePauseDialog, out game.gameTargetDialog);
 
             // The holes on the table, and the item positions at the same places: columns x -3, 0,
             // 3 and rows y 4, 0.5, -3, as HoleSpawner lays them out.

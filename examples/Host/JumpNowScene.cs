@@ -86,10 +86,7 @@ namespace Host
             gc.cameraFollow = follow;
             gc.gameOverDialog = p.gameOverDialog;
             gc.gameChoseItemDialog = p.gameChoseItemDialog;
-            gc.gamePauseDialog = MiniGameParts.Dialog<GamePauseDialog>("GamePauseDialog", p.ui, "OnClickResume", "OnClickQuit");
-            gc.gameTargetDialog = MiniGameParts.Dialog<GameTargetDialog>("GameTargetDialog", p.ui, "onClickDone");
-            gc.gameTargetDialog.scorePlayer = Label("ScorePlayer", gc.gameTargetDialog.gameObject);
-            gc.gameTargetDialog.targetScore = Label("Target", gc.gameTargetDialog.gameObject);
+            p.Dialogs(out gc.gamePauseDialog, out gc.gameTargetDialog);
         }
 
         /// <summary>An item: its sprite, a trigger box and ItemScript.</summary>

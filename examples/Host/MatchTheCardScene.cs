@@ -20,10 +20,7 @@ namespace Host
             gc.gameOver = p.gameOver;
             gc.gameOverDialog = p.gameOverDialog;
             gc.gameChoseItemDialog = p.gameChoseItemDialog;
-            gc.gamePauseDialog = MiniGameParts.Dialog<GamePauseDialog>("GamePauseDialog", p.ui, "OnClickResume", "OnClickQuit");
-            gc.gameTargetDialog = MiniGameParts.Dialog<GameTargetDialog>("GameTargetDialog", p.ui, "onClickDone");
-            gc.gameTargetDialog.scorePlayer = Label("ScorePlayer", gc.gameTargetDialog.gameObject);
-            gc.gameTargetDialog.targetScore = Label("TargetScore", gc.gameTargetDialog.gameObject);
+            p.Dialogs(out gc.gamePauseDialog, out gc.gameTargetDialog);
 
             GameObject counter = Obj("ScoreCounter", p.ui);
             gc.scoreCounter = counter.AddComponent<ScoreCounter>();

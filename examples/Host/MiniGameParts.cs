@@ -90,6 +90,15 @@ namespace Host
             return p;
         }
 
+        /// <summary>The game's pause dialog, and its target dialog with the player's score and the target.</summary>
+        public void Dialogs<TPause, TTarget>(out TPause pause, out TTarget target) where TPause : Component, new() where TTarget : Component, new()
+        {
+            pause = Dialog<TPause>("GamePauseDialog", ui, "OnClickResume", "OnClickQuit");
+            target = Dialog<TTarget>("GameTargetDialog", ui, "onClickDone");
+            typeof(TTarget).GetField("scorePlayer").SetValue(target, Label("ScorePlayer", target.gameObject));
+            typeof(TTarget).GetField("targetScore").SetValue(target, Label("Target", target.gameObject));
+        }
+
         /// <summary>A hidden dialog, with a button "Btn" + name for each method, wired by name as
         /// the editor's OnClick list is.</summary>
         public static T Dialog<T>(string name, GameObject parent, params string[] methods) where T : Component, new()
