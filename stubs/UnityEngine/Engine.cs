@@ -158,7 +158,6 @@ namespace UnityEngine
         public static void Step()
         {
             Time.BeginFrame();
-            Input.BeginFrame();
 
             RunStarts();
             if (Time.timeScale > 0f)

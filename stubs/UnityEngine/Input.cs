@@ -98,10 +98,6 @@ namespace UnityEngine
             _dragging = false;
         }
 
-        internal static void BeginFrame()
-        {
-        }
-
         /// <summary>Touches last one frame; the mouse button and keys stay as set.</summary>
         internal static void EndFrame()
         {

@@ -174,6 +174,6 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : _generator.Next(min, max); }
 
         /// <summary>Both bounds are in.</summary>
-        public static float Range(float min, float max) { return min + (float)_generator.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + (float)(_generator.Next() / (double)(int.MaxValue - 1)) * (max - min); }
     }
 }
