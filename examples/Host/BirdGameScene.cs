@@ -3,6 +3,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Build;
+using Fishing = Dentist.Minigame.Fishing;
 
 namespace Host
 {
@@ -22,7 +23,11 @@ namespace Host
             gc.gameOverDialog = p.gameOverDialog;
             gc.gameChoseItemDialog = p.gameChoseItemDialog;
             p.Dialogs(out gc.gamePauseDialog, out gc.gameTargetDialog);
-            // No UIController here: the editor wires the pause button to both.
+            // Fishing's UIController sets the target and NexLevel as in the other mini-games; the
+            // pause button stays wired to this game's dialog and pause.
+            Fishing.UIController ui = Obj("UIController", p.ui).AddComponent<Fishing.UIController>();
+            ui.targetScore = p.targetScore;
+            ui.targetScoreObj = p.targetScoreObj;
             GameObject pause = Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow);
             Driver.Wire(pause, gc.GamePause);
 

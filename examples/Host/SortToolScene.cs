@@ -2,6 +2,7 @@
 // right, the queue of tool items in the middle, and their spawners, as the editor would hold them.
 using UnityEngine;
 using static Host.Build;
+using Fishing = Dentist.Minigame.Fishing;
 
 namespace Host
 {
@@ -24,7 +25,11 @@ namespace Host
             gc.gameOverDialog = p.gameOverDialog;
             gc.gameChoseItemDialog = p.gameChoseItemDialog;
             p.Dialogs(out gc.gamePauseDialog, out gc.gameTargetDialog);
-            // As the editor wires it: the pause button shows the dialog and pauses the game.
+            // Fishing's UIController sets the target and NexLevel as in the other mini-games; the
+            // pause button, as the editor wires it, shows this game's dialog and pauses it.
+            Fishing.UIController ui = Obj("UIController", p.ui).AddComponent<Fishing.UIController>();
+            ui.targetScore = p.targetScore;
+            ui.targetScoreObj = p.targetScoreObj;
             Driver.Wire(Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow), gc.GamePause);
 
             HomItemSpawner homes = Obj("HomItemSpawner").AddComponent<HomItemSpawner>();

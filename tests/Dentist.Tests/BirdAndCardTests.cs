@@ -23,9 +23,11 @@ namespace Dentist.Tests
         static void Misses(List<IGrouping<string, GameObject>> p, int n) { for (int i = 0; i < n; i++) Pair(p[0].First(), p[1].First()); }
         static void Win(List<IGrouping<string, GameObject>> p) { Misses(p, 1); foreach (var g in p) Pair(g.First(), g.Last()); Run("wait 1.2"); }
 
-        static Rigidbody2D StartBird(int seed)
+        // BirdGame from the mini-game menu, as from a Lock when unlockTool is 1.
+        static Rigidbody2D StartBird(int seed, int unlockTool = 0)
         {
-            Driver.Boot("BirdGame");
+            Driver.Boot("miniGameManager");
+            Run("pref unlock_tool " + unlockTool, "button BtnBird", "button BtnPlay");
             UnityEngine.Random.InitState(seed);
             return GameObject.Find("Bird").GetComponent<Rigidbody2D>();
         }
@@ -33,7 +35,6 @@ namespace Dentist.Tests
         [Fact]
         public void BirdCountsDownFliesFlapsScoresPicksUpAToothAndDiesOnTheGround()
         {
-            GameStatic.NexLevel = true;
             Rigidbody2D bird = StartBird(1);
             foreach (string stage in new[] { "Time3", "Time2", "Time1", "Go" })
             {
@@ -62,11 +63,14 @@ namespace Dentist.Tests
         {
             foreach (int seed in new[] { 2, 22 })
             {
-                Rigidbody2D bird = StartBird(seed);
+                Rigidbody2D bird = StartBird(seed, seed == 22 ? 1 : 0);
                 Run("wait 4.2");
                 for (int k = 0; k < 90 && Bird.Instance.gameState == GameState.PLAYING; k++) Run("click 0 0", "wait 0.98");
                 Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y > 4f);
                 Assert.Equal(seed == 22, Timer.Instance.totalTime == 0f);
+                // From a Lock the round is judged against 100 in the target dialog.
+                Run("wait 1.2");
+                Assert.Equal(seed == 22, On("GameTargetDialog") && Text("Target") == "100" && !On("GameOverDialog"));
             }
         }
 
@@ -103,7 +107,7 @@ namespace Dentist.Tests
         [Fact]
         public void PauseStopsTimeQuitLoadsTheMenuAndGameOverShowsScoreAndBest()
         {
-            GameStatic.NexLevel = true;
+            GameStatic.NexLevel = false; // the opposite of what the scene's UIController sets
             Rigidbody2D bird = StartBird(1);
             Run("wait 4.2", "button BtnPause");
             Vector3 at = bird.transform.position;
@@ -112,7 +116,7 @@ namespace Dentist.Tests
             Run("button BtnOnClickResume", "wait 0.2");
             Assert.True(Time.timeScale == 1f && bird.transform.position.x > at.x && !On("GamePauseDialog"));
             Run("wait 3");
-            Assert.True(On("GameOverDialog") && Bird.Instance.gameOverDialog.hightScore.text == Text("ScoreText"));
+            Assert.True(On("GameOverDialog") && !On("GameTargetDialog") && Bird.Instance.gameOverDialog.hightScore.text == Text("ScoreText"));
             Run("button BtnPause", "button BtnOnClickQuit");
             Assert.Equal("miniGameManager", Application.loadedLevelName);
 

@@ -10,12 +10,13 @@ namespace Dentist.Tests
 
     public class SortToolTests
     {
-        // SortToolGame from the mini-game menu, run past its countdown.
-        static void Play(int sound = 0)
+        // SortToolGame from the mini-game menu, as from a Lock when unlockTool is 1, run past its countdown.
+        static void Play(int sound = 0, int unlockTool = 0)
         {
             GameStatic.LuckyBoxOk = false;
             Driver.Boot("miniGameManager");
             Driver.Run("pref sound " + sound);
+            Driver.Run("pref unlock_tool " + unlockTool);
             Driver.Run("button BtnSortTool");
             Driver.Run("button BtnPlay");
             Driver.Run("wait 4.5");
@@ -109,15 +110,15 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void TimeUpEndsTheRoundInTheGameOverDialogWhenNexLevelIsSet()
+        public void TimeUpEndsTheRoundInTheGameOverDialogWhenNotFromALock()
         {
-            GameStatic.NexLevel = true;
+            GameStatic.NexLevel = false;
             Play();
             Sort();
             Sort();
             Driver.Run("wait 46");
             Assert.Equal(GameState.GAMEOVER, GameController.Instance.gameState);
-            Assert.True(GameObject.Find("GameOverDialog") != null);
+            Assert.True(GameObject.Find("GameOverDialog") != null && GameObject.Find("GameTargetDialog") == null);
             Assert.Equal("2", GameController.Instance.gameOverDialog.score.text);
             Assert.Equal("2", Text("HightScore"));
             Driver.Run("button BtnOnlickDone");
@@ -125,33 +126,30 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void TimeUpWithoutNexLevelComparesTheScoreWithTheTarget()
+        public void TimeUpFromALockComparesTheScoreWithTheTargetOf40()
         {
-            GameStatic.NexLevel = false;
-            GameStatic.MiniGameScore = 2;
-            Play();
-            Sort();
-            Sort();
-            Driver.Run("wait 46");
-            Assert.Equal("2", Text("ScorePlayer"));
-            Driver.Run("button BtnonClickDone");
-            Assert.True(GameStatic.WinMiniGame);
-            Assert.True(GameObject.Find("GameChoseItemDialog") != null);
-
-            GameStatic.MiniGameScore = 3;
-            Play();
-            Sort();
-            Sort();
-            Driver.Run("wait 46");
-            Driver.Run("button BtnonClickDone");
-            Assert.False(GameStatic.WinMiniGame);
+            foreach (int sorts in new[] { 40, 39 })
+            {
+                GameStatic.NexLevel = true;
+                GameStatic.MiniGameScore = 30;
+                Play(0, 1);
+                for (int i = 0; i < sorts; i++)
+                {
+                    Sort();
+                }
+                Driver.Run("wait 46");
+                Assert.Equal(sorts.ToString(), Text("ScorePlayer"));
+                Assert.Equal("40", Text("Target"));
+                Driver.Run("button BtnonClickDone");
+                Assert.Equal(sorts == 40, GameStatic.WinMiniGame);
+                Assert.Equal(sorts == 40, GameObject.Find("GameChoseItemDialog") != null);
+            }
             Assert.Equal("GamePlay", Application.loadedLevelName);
         }
 
         [Fact]
         public void ToolsMoveOnlyWhileTheRoundRunsAndEachRoundStartsFromZeroKeepingTheBest()
         {
-            GameStatic.NexLevel = true;
             Driver.Boot("miniGameManager");
             Driver.Run("button BtnSortTool");
             Driver.Run("pref sorttool_score 9");
