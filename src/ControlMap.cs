@@ -23,6 +23,8 @@ public class ControlMap : MonoBehaviour {
 		GameStatic.NexLevel = false;
 		GameStatic.DeleteObject_2.Clear ();
 		GameStatic.DeletedObject.Clear ();
+		GameStatic.ListLevel6Color.Clear ();
+		GameStatic.ListLevel6Tatoo.Clear ();
 
 		// MaxLevel is clamped to 1..6, so a missing key (0) starts at level 1.
 		GameStatic.level = PlayerPrefs.GetInt ("MaxLevel");

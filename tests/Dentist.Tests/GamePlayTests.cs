@@ -28,7 +28,6 @@ public class GamePlayTests
         GameStatic.LuckyBoxOk = GameStatic.WinMiniGame = GameStatic.Done_mission = false;
         GameStatic.DeletedObject.Clear();
         GameStatic.DeleteObject_2.Clear();
-        GameStatic.ListLevel6Color.Clear();
         GameStatic.nhiemvu.Clear();
         GameStatic.MiniGameScore = 30;
         GameController.canWin = true;
@@ -197,7 +196,7 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void Level6ComesBackWithCrashToothGoneAndBlueKept()
+    public void Level6ComesBackWithCrashToothGoneAndBlueKeptButFreshFromTheMap()
     {
         Play(6);
         Drag(-3, -4, -3, 0);
@@ -209,6 +208,9 @@ public class GamePlayTests
         Assert.True(Find("tooth1").GetComponent<PolygonCollider2D>().enabled);
         Assert.Equal(Color.blue, Find("tooth1").GetComponent<SpriteRenderer>().color);
         Assert.Equal(Color.white, Find("tooth2").GetComponent<SpriteRenderer>().color);
+        Run("click 7 3", "key Escape", "wait 0.1", "click 0 -11", "wait 0.04");
+        Assert.NotNull(Find("crash tooth"));
+        Assert.Equal(Color.white, Find("tooth1").GetComponent<SpriteRenderer>().color);
     }
 
     [Fact]
