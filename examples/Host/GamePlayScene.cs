@@ -17,7 +17,7 @@ namespace Host
         {
             "Tools1:L1 Tools2:L1 Tools3:L1 Tools4:L1 Tools5:L1 Tools6:L1",
             "Tools1:S1 Tools2:F2 Tools3:L1 Tools4:L1 Tools5:L1 Tools6:L1",
-            "Tools1:B1 Tools2:P1 Tools3:L1 Tools12:L1 Tools4:L1 Tools5:L1",
+            "Tools1:B1 Tools2:P1 Tools3:L1 Tools12:K1 Tools4:L1 Tools5:L1",
             "Tools1:L1 Tools15:L1 Tools2:b1 Tools3:c1 Tools4:L1 Tools5:L1",
             "Tools1:T2 Tools2:S1 Tools3:L1 ToolsX:L1 Tools4:L1 Tools5:L1",
             "Tools16:L1 Tools1:K2 Tools2:C2 Tools3:L1 Tools4:L1 Tools5:L1",

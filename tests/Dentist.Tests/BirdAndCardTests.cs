@@ -153,8 +153,10 @@ namespace Dentist.Tests
             Assert.True(Application.loadedLevelName == "GamePlay" && !On("Lock") && !On("slide3_1"));
             Assert.Equal(7, PlayerPrefs.GetInt("Locktool2"));
             Assert.Equal(0, GameStatic.nhiemvu.Find(d => d.missionName == "Tools3").number);
-            Run("press 1 -4", "move 1 0");
-            Assert.Equal(0f, GameObject.Find("Tools12").transform.position.y, 3);
+            // Tools12 shakes out the crash tooth, and its sound plays at the end of the shake.
+            Run("press 1 -4", "move 1 0", "wait 0.04", "release", "tilt 1");
+            Assert.Equal("tool12", GameObject.Find("Sound manager").GetComponent<AudioSource>().played.Last().name);
+            Assert.Equal(0, GameStatic.nhiemvu.Find(d => d.missionName == "Tools12").number);
         }
 
         [Fact]
