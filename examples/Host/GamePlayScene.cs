@@ -51,6 +51,10 @@ namespace Host
             GameObject done = Button("ButtonDone", ui, buttons.Button_Done, false);
             Button("ButtonExit", ui, buttons.Button_exit);
             Button("ButtonMiniGame", ui, buttons.MenuMiniGame);
+            Button("ButtonExitMiniGame", ui, buttons.ExitMiniGame);
+            // The popup and restart buttons run the level's GameController, the copy Manager puts in.
+            Button("ButtonPopUp", ui, () => GameObject.Find("GameController").GetComponent<GameController>().Pop_upShow());
+            Button("ButtonRestart", ui, () => GameObject.Find("GameController").GetComponent<GameController>().Restart());
             GameObject lockObj = Obj("Lock", null, 0f, -6f);
             Sprite(lockObj, "lock");
             Box<BoxCollider2D>(lockObj, 1f, 1f);

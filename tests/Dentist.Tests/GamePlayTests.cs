@@ -173,6 +173,8 @@ public class GamePlayTests
             Assert.True(Manager.Level == 1 && Find("Target") == null);
             Run("key " + key);
             Assert.Equal("GamePlay", Application.loadedLevelName);
+            Run("click 7 3", "button ButtonPopUp", "key " + key);
+            Assert.True(Find("popUp") != null && Application.loadedLevelName == "GamePlay");
             Run("click 7 3", "key " + key);
             Assert.Equal("Home", Application.loadedLevelName);
         }
@@ -193,6 +195,10 @@ public class GamePlayTests
         Assert.True(Find("slide1_1") == null && Find("Target") == null && On("small1") && Count("Tools2") == 0);
         Drag(1, -4, 1, 0);
         Assert.Equal("cream", Find("gum4_1").GetComponent<SpriteRenderer>().sprite.name);
+        Run("button ButtonRestart", "wait 0.04");
+        Assert.True(Application.loadedLevelName == "GamePlay" && Find("slide1_1") == null && On("small1"));
+        Run("button ButtonExitMiniGame");
+        Assert.Equal("miniGameManager", Application.loadedLevelName);
     }
 
     [Fact]
