@@ -51,15 +51,20 @@ namespace Dentist.Tests
             }
         }
 
-        /// <summary>Steers clear of every item (they lie within 2.7 of the middle) and lets it fall.</summary>
-        static void Fall()
+        /// <summary>Steers clear of every item (they lie within 2.7 of the middle), lets it fall until
+        /// the round ends, and gives the end dialog time to open; returns how long the fall took.</summary>
+        static float Fall()
         {
             MoveTo(-3f);
-            Driver.Run("wait 15");
+            float start = Time.time;
+            Until(() => State == GameState.GAMEOVER);
+            float took = Time.time - start;
+            Driver.Run("wait 1.5");
+            return took;
         }
 
         [Fact]
-        public void TheJumperClimbsOnItemsTheCameraAndBackgroundFollowAndFallingBelowTheViewEndsIt()
+        public void TheJumperClimbsOnItemsTheCameraAndBackgroundFollowAndAMissEndsItAsTheCameraFollowsTheFall()
         {
             Driver.Boot("miniGameManager");
             Driver.Run("pref sound 1");
@@ -86,9 +91,9 @@ namespace Dentist.Tests
             Assert.True(queue[0] > Jumper.position.y - 8f);
             Assert.Equal(queue[0] + 32f, queue[4], 3);
 
-            Fall();
-            Assert.Equal(GameState.GAMEOVER, State);
-            Assert.True(Jumper.position.y < Cam.position.y - 5f);
+            // A miss ends the round within about two seconds, high above the start.
+            Assert.True(Fall() < 3f && State == GameState.GAMEOVER);
+            Assert.True(Jumper.position.y > 20f && Jumper.position.y == Cam.position.y);
             Assert.NotNull(GameObject.Find("GameOverImage"));
             Assert.Equal(Score, PlayerPrefs.GetInt("jumpnow_hightscore"));
         }

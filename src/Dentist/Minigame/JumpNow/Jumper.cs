@@ -17,6 +17,7 @@ namespace Dentist.Minigame.JumpNow
 		public int itemScore = 10;
 
 		private Rigidbody2D _rigid;
+		private float _highest;
 
 		void Awake ()
 		{
@@ -38,8 +39,12 @@ namespace Dentist.Minigame.JumpNow
 				transform.position = Vector3.Lerp (transform.position, new Vector3 (mouse.x, transform.position.y, transform.position.z), 10f * Time.deltaTime);
 			}
 
-			// Below the bottom of the camera's view the game is over.
-			if (transform.position.y < cam.transform.position.y - cam.orthographicSize) {
+			// A screen's height below its highest point it has missed all it climbed: the game is
+			// over, and the camera follows the fall.
+			if (transform.position.y > _highest) {
+				_highest = transform.position.y;
+			}
+			if (transform.position.y < _highest - 2f * cam.orthographicSize) {
 				GameController.Instance.GameOver ();
 			}
 		}
