@@ -31,8 +31,9 @@ namespace Host
             GameObject pause = Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow);
             Driver.Wire(pause, gc.GamePause);
 
-            // The ground the bird dies on, wide enough for a long flight; the top it cannot pass.
-            GameObject bg = Obj("BG", null, 0f, -6f);
+            // The ground the bird dies on, the camera's child so that it goes along under the whole
+            // flight; the top it cannot pass.
+            GameObject bg = Obj("BG", p.camera.gameObject, 0f, -6f);
             Sprite(bg, "bg");
             Box<BoxCollider2D>(bg, 1000f, 2f);
             GameObject limit = Obj("PosLimit", null, 0f, 5f);

@@ -54,6 +54,8 @@ namespace Dentist.Tests
             Run("wait 0.5");
             Assert.False(On("TimerPlus3"));
             Assert.InRange(int.Parse(Text("ScoreText")), 4 * (Time.time - 4.1f) - 2, 4 * (Time.time - 4.1f) + 1);
+            // Far along the flight the ground is still under the bird.
+            bird.transform.position = new Vector3(600f, bird.transform.position.y, 0f);
             Run("wait 3");
             Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y < -4.5f);
         }
