@@ -157,7 +157,7 @@ namespace Host
         }
 
         /// <summary>The loaded scene, its active objects with positions, texts, toggles and
-        /// sprites, and PlayerPrefs.</summary>
+        /// sprites (with a faded material's alpha), and PlayerPrefs.</summary>
         public static string Show()
         {
             StringBuilder sb = new StringBuilder();
@@ -193,6 +193,11 @@ namespace Host
                 if (sprite != null)
                 {
                     sb.Append(" sprite=").Append(sprite.sprite != null ? sprite.sprite.name : "none").Append(' ').Append(sprite.color);
+                    // Mission1 and Mission5 fade the material, not the renderer's colour.
+                    if (sprite.material.color.a != sprite.color.a)
+                    {
+                        sb.AppendFormat(" material alpha={0:0.##}", sprite.material.color.a);
+                    }
                 }
                 sb.AppendLine();
             }
