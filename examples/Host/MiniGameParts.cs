@@ -11,7 +11,6 @@ namespace Host
     {
         public Camera camera;
         public GameObject ui;
-        public AudioMinigame audio;
         public GameObject targetScoreObj;
         public Text targetScore;
         public TimerStart timerStart;
@@ -30,17 +29,17 @@ namespace Host
             p.ui = Obj("UI");
 
             GameObject audioObj = Obj("AudioMinigame");
-            p.audio = audioObj.AddComponent<AudioMinigame>();
-            p.audio.audioSource = audioObj.AddComponent<AudioSource>();
-            p.audio.birdFlap = Clip("birdFlap");
-            p.audio.birdItem = Clip("birdItem");
-            p.audio.fish = Clip("fish");
-            p.audio.hitItem = Clip("hitItem");
-            p.audio.jump = Clip("jump");
-            p.audio.jumping = Clip("jumping");
-            p.audio.cardFlip = Clip("cardFlip");
-            p.audio.sortTool = Clip("sortTool");
-            p.audio.sortToolError = Clip("sortToolError");
+            AudioMinigame audio = audioObj.AddComponent<AudioMinigame>();
+            audio.audioSource = audioObj.AddComponent<AudioSource>();
+            audio.birdFlap = Clip("birdFlap");
+            audio.birdItem = Clip("birdItem");
+            audio.fish = Clip("fish");
+            audio.hitItem = Clip("hitItem");
+            audio.jump = Clip("jump");
+            audio.jumping = Clip("jumping");
+            audio.cardFlip = Clip("cardFlip");
+            audio.sortTool = Clip("sortTool");
+            audio.sortToolError = Clip("sortToolError");
 
             Obj("GameServices").AddComponent<AdmobService>();
             Obj("ObjectPool").AddComponent<ObjectPool>();

@@ -30,7 +30,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(ScreenToWorldPoint(position), new Vector3(0f, 0f, 1f));
+            return new Ray(ScreenToWorldPoint(position));
         }
 
         /// <summary>The screen point of a world point: the inverse of ScreenToWorldPoint, for the host.</summary>

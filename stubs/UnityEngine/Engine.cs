@@ -455,10 +455,6 @@ namespace UnityEngine
                 {
                     ready = Time.time >= c.resumeAt - 1e-5f;
                 }
-                else if (c.wait is Coroutine)
-                {
-                    ready = ((Coroutine)c.wait).done;
-                }
                 else
                 {
                     ready = true;

@@ -23,7 +23,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -127,7 +126,6 @@ namespace UnityEngine
         {
             Vector3 world = World();
             PointerEventData data = new PointerEventData();
-            data.position = mousePosition;
             if (GetMouseButtonDown(0))
             {
                 _pressed = Under(world);

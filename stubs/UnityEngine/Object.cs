@@ -50,11 +50,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Engine.Instantiate(original, null);
-        }
-
         /// <summary>Takes effect at the end of the frame, or after delay seconds of scaled time.</summary>
         public static void Destroy(Object obj, float delay = 0f)
         {
@@ -139,13 +134,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component AddComponent(Type type)
-        {
-            Component c = (Component)Activator.CreateInstance(type);
-            Engine.Attach(this, c);
-            return c;
-        }
-
         /// <summary>The first active object in the scene with that name, or null.</summary>
         public static GameObject Find(string name)
         {
@@ -193,11 +181,6 @@ namespace UnityEngine
         {
             return Engine.StartCoroutine(this, routine);
         }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
     }
 
     public class Transform : Component
@@ -209,11 +192,7 @@ namespace UnityEngine
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value, true); }
-        }
+        public Transform parent { get { return parentTransform; } }
 
         public int childCount { get { return children.Count; } }
 
@@ -231,11 +210,6 @@ namespace UnityEngine
         {
             get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
         }
 
         public void SetParent(Transform newParent, bool worldPositionStays)

@@ -54,25 +54,14 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public Vector3[] positions = new Vector3[2];
-
         public void SetPosition(int index, Vector3 position)
         {
-            positions[index] = position;
         }
     }
 
     public class Animator : Behaviour
     {
-        [NonSerialized] Dictionary<string, bool> _bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) { _bools[name] = value; }
-
-        public bool GetBool(string name)
-        {
-            bool value;
-            return _bools.TryGetValue(name, out value) && value;
-        }
+        public void SetBool(string name, bool value) { }
     }
 
     /// <summary>Plays for length seconds of scaled time.</summary>
@@ -102,20 +91,17 @@ namespace UnityEngine
         public AudioClip clip;
         /// <summary>Every clip played, by Play or PlayOneShot, in order.</summary>
         [NonSerialized] public List<AudioClip> played = new List<AudioClip>();
-        [NonSerialized] public bool isPlaying;
 
         public void Play()
         {
             if (clip != null)
             {
                 played.Add(clip);
-                isPlaying = true;
             }
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void PlayOneShot(AudioClip oneShot)
@@ -151,8 +137,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { _ints[key] = value; }
-
-        public static bool HasKey(string key) { return _ints.ContainsKey(key); }
 
         public static void Save() { }
 

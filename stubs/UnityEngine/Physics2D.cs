@@ -51,7 +51,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit2D
@@ -63,9 +62,8 @@ namespace UnityEngine
     public struct Ray
     {
         public Vector3 origin;
-        public Vector3 direction;
 
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Ray(Vector3 origin) { this.origin = origin; }
     }
 
     public static class Physics2D

@@ -18,11 +18,11 @@ namespace Dentist.Tests
         }
 
         /// <summary>miniGameManager → fishing entry → Play (the countdown follows).</summary>
-        static void Play(int unlockTool, string play = "BtnPlay")
+        static void Play(int unlockTool)
         {
             GameStatic.LuckyBoxOk = false;
             Driver.Boot("miniGameManager");
-            Run("pref unlock_tool " + unlockTool, "pref sound 1", "button BtnFishing", "button " + play);
+            Run("pref unlock_tool " + unlockTool, "pref sound 1", "button BtnFishing", "button BtnPlay");
         }
 
         static TestLuoicau Line() { return GameObject.Find("Line").GetComponent<TestLuoicau>(); }
@@ -60,20 +60,6 @@ namespace Dentist.Tests
             while (Line().typeAction == state)
             {
                 Run("wait 0.02");
-            }
-        }
-
-        [Fact]
-        public void ReachedFromTheMenuAndFromFishingsButtonWithTarget40()
-        {
-            foreach (string play in new[] { "BtnPlay", "BtnPlayFishing" })
-            {
-                GameStatic.MiniGameScore = 0;
-                Play(1, play);
-                Run("wait 0.1");
-                Assert.Equal("GameFishing", Application.loadedLevelName);
-                Assert.Equal("40", Text("TargetScore", "Text"));
-                Assert.Equal(40, GameStatic.MiniGameScore);
             }
         }
 

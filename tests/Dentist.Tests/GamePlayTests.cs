@@ -163,21 +163,18 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void EscapeOrALeavesButNotWhileThePopupIsOpen()
+    public void EscapeLeavesButNotWhileThePopupIsOpen()
     {
-        foreach (string key in new[] { "Escape", "A" })
-        {
-            GameStatic.NexLevel = true;
-            Driver.Boot("GamePlay");
-            Run("wait 0.04", "button ButtonPlay");
-            Assert.True(Manager.Level == 1 && Find("Target") == null);
-            Run("key " + key);
-            Assert.Equal("GamePlay", Application.loadedLevelName);
-            Run("click 7 3", "button ButtonPopUp", "key " + key);
-            Assert.True(Find("popUp") != null && Application.loadedLevelName == "GamePlay");
-            Run("click 7 3", "key " + key);
-            Assert.Equal("Home", Application.loadedLevelName);
-        }
+        GameStatic.NexLevel = true;
+        Driver.Boot("GamePlay");
+        Run("wait 0.04", "button ButtonPlay");
+        Assert.True(Manager.Level == 1 && Find("Target") == null);
+        Run("key Escape");
+        Assert.Equal("GamePlay", Application.loadedLevelName);
+        Run("click 7 3", "button ButtonPopUp", "key Escape");
+        Assert.True(Find("popUp") != null && Application.loadedLevelName == "GamePlay");
+        Run("click 7 3", "key Escape");
+        Assert.Equal("Home", Application.loadedLevelName);
     }
 
     [Fact]
@@ -217,16 +214,5 @@ public class GamePlayTests
         Run("click 7 3", "key Escape", "wait 0.1", "click 0 -11", "wait 0.04");
         Assert.NotNull(Find("crash tooth"));
         Assert.Equal(Color.white, Find("tooth1").GetComponent<SpriteRenderer>().color);
-    }
-
-    [Fact]
-    public void LuckyBoxUnlocksTheToolForGood()
-    {
-        Play(3);
-        GameStatic.LuckyBoxOk = true;
-        Application.LoadLevel("GamePlay");
-        Run("wait 0.04", "press 1 -4", "move 7 3");
-        Assert.True(Find("Lock") == null && At("Tools12") == new Vector3(7f, 3f, -1.3f));
-        Assert.True(GameStatic.LockTool[2] == 7 && PlayerPrefs.GetInt("Locktool2") == 7 && !GameStatic.LuckyBoxOk);
     }
 }

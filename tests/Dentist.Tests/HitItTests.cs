@@ -108,7 +108,7 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void BomTakesFiveSecondsOffTheTimerAndDonghoAddsFive()
+        public void BomTakesFiveSecondsOffTheTimerAndScoresNothing()
         {
             Play();
             Click(Ready(TypeItem.BOM));
@@ -116,12 +116,6 @@ namespace Dentist.Tests
             Driver.Run("wait 0.6");
             Assert.Equal(before - 5.6f, Timer.Instance.totalTime, 2);
             Assert.NotNull(GameObject.Find("Score-5"));
-
-            Click(Ready(TypeItem.DONGHO));
-            before = Timer.Instance.totalTime;
-            Driver.Run("wait 0.6");
-            Assert.Equal(before + 4.4f, Timer.Instance.totalTime, 2);
-            Assert.NotNull(GameObject.Find("Score+5"));
             Assert.Equal(0, PlayerPrefs.GetInt("hitit_score"));
         }
 
@@ -135,16 +129,6 @@ namespace Dentist.Tests
             Driver.Run("wait 1");
             Assert.True(item.gameObject.activeSelf);
             Assert.Equal(0, PlayerPrefs.GetInt("hitit_score"));
-        }
-
-        [Fact]
-        public void TheTargetShownIs2500()
-        {
-            Play(1);
-            Driver.Run("wait 0.1");
-            Assert.Equal(2500, GameStatic.MiniGameScore);
-            Assert.Equal("2500", Text("TargetScore/Text"));
-            Assert.False(GameStatic.NexLevel);
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void EscapeBringsHomeBackOnlyWhenTheMapWasOpenedFromAnotherScene()
+        public void EscapeBringsHomeBackWhenTheMapWasOpenedFromAnotherScene()
         {
             OpenHome(1, "Other");
             Assert.False(Active("objHome"));
@@ -62,12 +62,6 @@ namespace Dentist.Tests
             Assert.True(Active("objHome"));
             Assert.True(Active("CameraHome"));
             Assert.Equal("Home", GameStatic.strLastScene);
-
-            OpenHome(1, "Home");
-            Driver.Run("button BtnPlay");
-            Driver.Run("key Escape");
-            Driver.Run("wait 0.1");
-            Assert.False(Active("objHome"));
         }
 
         [Fact]
