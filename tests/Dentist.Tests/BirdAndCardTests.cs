@@ -21,7 +21,7 @@ namespace Dentist.Tests
         static void Pair(GameObject a, GameObject b) { Click(a); Click(b); Run("wait 1.6"); }
         static List<IGrouping<string, GameObject>> Deal() { Run("wait 4.2"); return Cards.Instance.listCardControl.GroupBy(c => c.name).ToList(); }
         static void Misses(List<IGrouping<string, GameObject>> p, int n) { for (int i = 0; i < n; i++) Pair(p[0].First(), p[1].First()); }
-        static void Win(List<IGrouping<string, GameObject>> p) { Misses(p, 1); foreach (var g in p) Pair(g.First(), g.Last()); Run("wait 1.2"); }
+        static void Win(List<IGrouping<string, GameObject>> p) { foreach (var g in p) Pair(g.First(), g.Last()); Run("wait 1.2"); }
 
         // BirdGame from the mini-game menu, as from a Lock when unlockTool is 1.
         static Rigidbody2D StartBird(int seed, int unlockTool = 0)
@@ -126,7 +126,7 @@ namespace Dentist.Tests
             Driver.Boot("MatchTheCard");
             Run("pref matchthecard_hightscore 70");
             Win(Deal());
-            Assert.True(GameStatic.NexLevel && Text("Score") == "58" && Text("HightScore") == "70");
+            Assert.True(GameStatic.NexLevel && Text("Score") == "60" && Text("HightScore") == "70");
             Run("button BtnOnlickDone");
             Assert.Equal("miniGameManager", Application.loadedLevelName);
         }
@@ -146,7 +146,7 @@ namespace Dentist.Tests
             Run("press -1 -4", "move -1 0", "wait 0.04", "release", "wait 1.1", "click 1 -4");
             Run("button BtnMatchCard", "button BtnPlay");
             Win(Deal());
-            Assert.True(Text("ScorePlayer") == "58" && Match.Instance.gameTargetDialog.targetScore.text == "35");
+            Assert.True(Text("ScorePlayer") == "60" && Match.Instance.gameTargetDialog.targetScore.text == "35");
             Run("button BtnonClickDone");
             Assert.Equal("Tools12", GameObject.Find("ToolImage").GetComponent<Image>().sprite.name);
             Run("button BtnOnClickItem", "wait 0.04");

@@ -148,8 +148,7 @@ namespace Dentist.Minigame.MatchTheCard
 		public void GameOver(){
 			gameState = GameState.GAMEOVER;
 			
-			// Reads the score already saved by ScoreCounter; if no pair was ever missed, nothing
-			// was saved and this reads 0.
+			// Reads this round's score, saved by ScoreCounter at the start and on each miss.
 			int tempOldScore = PlayerPrefs.GetInt (keyScore);
 
 			scoreCounter.SetHightScore (tempOldScore);

@@ -17,6 +17,11 @@ namespace Dentist.Minigame.MatchTheCard {
 		{
 			scoreText.text = _initScore.ToString ();
 		}
+
+		void Start ()
+		{
+			PlayerPrefs.SetInt (keyScore, _initScore);
+		}
 		
 		public void DecrementScore(){
 			_initScore -= 2;
