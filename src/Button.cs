@@ -48,6 +48,7 @@ public class Button : MonoBehaviour {
 
 	public void Button_back()
 	{
+		GameStatic.NexLevel = false;
 		cam.SetActive (true);
 		UIHome_manager.SetActive (true);
 		Button_minigame.SetActive (false);

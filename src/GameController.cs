@@ -169,6 +169,7 @@ public class GameController : MonoBehaviour
 			{
 				GameStatic.NexLevel =true;
 				Application.LoadLevel("Home");
+				return;
 			}
 
 		}

@@ -86,7 +86,7 @@ public class Mission12 : MonoBehaviour
 	void OnTriggerEnter2D (Collider2D colli)
 	{
 		// Alpha is set to 0 and then straight back to 1, so only the sprite swap is visible.
-		if (Tool1.name == colli.name) {
+		if (Tool1.name == colli.name && !_bait) {
 			_newColor.a = 0f;
 			GetComponent<SpriteRenderer> ().color = _newColor;
 			if (_newColor.a <= 0f) {

@@ -19,10 +19,10 @@ public class level6 : MonoBehaviour {
 						Debug.Log ("Load 2/........");
 						foreach (DeletedList tatoo in GameStatic.ListLevel6Tatoo) {
 								Debug.Log (tatoo.NameObject);
-								// Find returns null when no object has the stored name, and the
-								// name check would then throw.
+								// Find returns null when no object has the stored name, and that
+								// name is skipped.
 								GameObject _tatooClone = GameObject.Find (tatoo.NameObject);
-								if (_tatooClone.name.StartsWith ("tooth")) {
+								if (_tatooClone != null && _tatooClone.name.StartsWith ("tooth")) {
 										// Each recorded tooth gets a new tatoo copy at its
 										// position.
 										Instantiate (this.tatoo, _tatooClone.transform.position, Quaternion.identity);
@@ -36,7 +36,7 @@ public class level6 : MonoBehaviour {
 								Debug.Log (_delete.NameObject);
 								GameObject _colorClone = GameObject.Find (_delete.NameObject);
 								// This restores the blue that Mission14 applies.
-								if (_colorClone.name.StartsWith ("tooth")) {
+								if (_colorClone != null && _colorClone.name.StartsWith ("tooth")) {
 										_colorClone.GetComponent<SpriteRenderer> ().color = _newwColor;
 								}
 						}

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Bird = Dentist.Minigame.FlappyBird.GameController;
+using ItemBird = Dentist.Minigame.FlappyBird.ItemBird;
 using Cards = Dentist.Minigame.MatchTheCard.CardSpawnController;
 using Match = Dentist.Minigame.MatchTheCard.GameController;
 
@@ -54,10 +55,15 @@ namespace Dentist.Tests
             Run("wait 0.5");
             Assert.False(On("TimerPlus3"));
             Assert.InRange(int.Parse(Text("ScoreText")), 4 * (Time.time - 4.1f) - 2, 4 * (Time.time - 4.1f) + 1);
-            // Far along the flight the ground is still under the bird.
+            // Far along the flight the ground is still under the bird; the items left behind give
+            // no time, and the next row, of two, is spawned once.
+            time = Timer.Instance.totalTime;
+            UnityEngine.Random.InitState(1);
             bird.transform.position = new Vector3(600f, bird.transform.position.y, 0f);
             Run("wait 3");
             Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y < -4.5f);
+            Assert.InRange(time - Timer.Instance.totalTime, 2.95f, 3.05f);
+            Assert.Equal(2, Engine.FindActive<ItemBird>().Count);
         }
 
         [Fact]

@@ -97,6 +97,8 @@ public class GamePlayTests
         Drag(1, -4, 1, 0);
         Drag(-1, -4, 1, 0);
         Assert.Equal("bleed", Find("gum4_1").GetComponent<SpriteRenderer>().sprite.name);
+        // A second bleed on the same gum counts nothing.
+        Drag(-1, -4, 1, 0);
         Drag(1, -4, 1, 0);
         Run("wait 3.5");
         Assert.True(Count("Tools2") == 0 && Count("Tools3") == 1);
@@ -174,7 +176,7 @@ public class GamePlayTests
         Run("click 7 3", "button ButtonPopUp", "key Escape");
         Assert.True(Find("popUp") != null && Application.loadedLevelName == "GamePlay");
         Run("click 7 3", "key Escape");
-        Assert.Equal("Home", Application.loadedLevelName);
+        Assert.True(Application.loadedLevelName == "Home" && GameStatic.NexLevel);
     }
 
     [Fact]

@@ -96,6 +96,11 @@ namespace Dentist.Tests
             Assert.True(GameStatic.NexLevel);
             Assert.False(Active("objHome"));
             Assert.True(Active("Button_minigame"));
+            // Escape after play goes back to the home screen, and it stays.
+            Driver.Run("key Escape");
+            Driver.Run("wait 0.1");
+            Assert.True(Active("objHome") && !Active("Button_minigame"));
+            Driver.Run("button BtnPlay");
 
             Driver.Run("button BtnMenu");
             Assert.False(Active("Map"));

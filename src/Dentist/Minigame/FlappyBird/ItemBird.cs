@@ -56,10 +56,11 @@ namespace Dentist.Minigame.FlappyBird
                     }
                 }
             }
-            // Items more than one unit past the left edge are recycled, which also empties
-            // listItem so the spawner refills.
+            // Items more than one unit past the left edge are recycled with no effect or time
+            // bonus, which also empties listItem so the spawner refills.
             if(gameObject.transform.position.x < _mainCamera.transform.position.x - _widthScreen / 2 - 1 ){
-                DestroyItem();
+                ObjectPool.current.PoolObject(gameObject);
+                ItemSpawner.Instance.listItem.Remove(gameObject);
             }
         }
 

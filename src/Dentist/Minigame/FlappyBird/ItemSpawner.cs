@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Dentist.Minigame.FlappyBird
 {
     /// <summary>
-    /// Spawns a new row of items when two or fewer remain.
+    /// Spawns a new row of items when fewer than two remain.
     /// </summary>
     public class ItemSpawner : MonoBehaviour
     {
@@ -45,9 +45,9 @@ namespace Dentist.Minigame.FlappyBird
 
         void Update()
         {
-            // Count of 2 or less triggers a new group of 2 to 5, so up to 2 old items are dropped
-            // from the list without being recycled.
-            if (listItem != null && listItem.Count <= 2)
+            // Count under 2 triggers a new group of 2 to 5, so up to 1 old item is dropped from
+            // the list without being recycled.
+            if (listItem != null && listItem.Count < 2)
             {
                 SpawnItem();
             }

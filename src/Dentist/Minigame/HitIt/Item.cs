@@ -129,6 +129,7 @@ namespace Dentist.Minigame.HitIt
 
         private void PlayHitItemAnimation()
         {
+            ResetTimeLife();
             _isHitItemAnimStop = false;
             _anim.Play("HitItem");
             StartCoroutine(WaitForAnimationEnd(_anim, 2));

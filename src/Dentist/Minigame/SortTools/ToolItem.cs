@@ -86,7 +86,7 @@ namespace Dentist.Minigame.SortTools {
 		//Handle Move event Item
 		private void HandleToolItemMove(Vector3 aPosition, TypeItem aType, bool isFirstElement){
 			//Only move first tool item in queue
-			if(type == aType && this.isFirstElement){
+			if(type == aType && this.isFirstElement && !_isMove){
 				_isMove = true;
 				_targetPos = aPosition;
 				
@@ -122,7 +122,7 @@ namespace Dentist.Minigame.SortTools {
 		}
 		
 		private void HandleWarningToolItem(bool isFirstElement){
-			if(this.isFirstElement){
+			if(this.isFirstElement && !_anim.isPlaying){
 				//Play warning
 				_anim.Play();
 				
