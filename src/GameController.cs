@@ -37,7 +37,7 @@ public class GameController : MonoBehaviour
     private bool _castHit=false;
 	Vector3 _toolsFirstPosition;
 	RaycastHit2D _hit;
-	Vector2 _fix;
+	Vector2 _grabOffset;
     public GameObject UISmallList;
     public static bool isTouch =true;
     public static bool canWin = true;
@@ -62,10 +62,6 @@ public class GameController : MonoBehaviour
 
 	void Start()
 	{
-		for (int i = 0; i <= 6; i++)
-		{
-			int h = PlayerPrefs.GetInt("Locktool"+i , 7);
-		}
 		SoundManager = GameObject.Find("Sound manager");
 		// Hides the target after a mini-game win or when returning to an unfinished level.
 		if (GameStatic.WinMiniGame || !GameStatic.NexLevel) 
@@ -333,8 +329,8 @@ public class GameController : MonoBehaviour
 					this._posMove =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					// Grab offset, so the tool keeps its place under the pointer instead of
 					// jumping its pivot there.
-					this._fix.x = this._posMove.x - _hit.collider.gameObject.transform.position.x;
-					this._fix.y = this._posMove.y - _hit.collider.gameObject.transform.position.y;
+					this._grabOffset.x = this._posMove.x - _hit.collider.gameObject.transform.position.x;
+					this._grabOffset.y = this._posMove.y - _hit.collider.gameObject.transform.position.y;
 					_castHit = true;
 					
 				}
@@ -374,8 +370,8 @@ public class GameController : MonoBehaviour
 		if(_castHit) 
 		{
 			_posMove =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			_posMove.x -= _fix.x;
-			_posMove.y -= _fix.y;
+			_posMove.x -= _grabOffset.x;
+			_posMove.y -= _grabOffset.y;
 			_posMove.z = -1.3f;
 			_hit.collider.gameObject.transform.position = _posMove;
 		}
@@ -386,50 +382,50 @@ public class GameController : MonoBehaviour
 	/// Levels 3 to 6 each have one lockable tool that is usable only once the Lock is hidden; every
 	/// other tool, and every tool on other levels, is allowed.
 	/// </summary>
-	private bool CheckToolUnlocked(string name)
+	private bool CheckToolUnlocked(string toolName)
 	{
 		
 		if(Manager.Level == 3)
 			
 		{
-			if(name == "Tools12" && !Lock.gameObject.activeSelf)
+			if(toolName == "Tools12" && !Lock.gameObject.activeSelf)
 			{
 				return true;
 			}
-			if( name != "Tools12" )
+			if( toolName != "Tools12" )
 			{
 				return true;
 			}
 		}
 		else if(Manager.Level == 4)
 		{
-			if(name == "Tools15"  && !Lock.gameObject.activeSelf)
+			if(toolName == "Tools15"  && !Lock.gameObject.activeSelf)
 			{
 				return true;
 			}
-			if( name != "Tools15" )
+			if( toolName != "Tools15" )
 			{
 				return true;
 			}
 		}
 		else if(Manager.Level == 5)
 		{
-			if(name == "ToolsX"  && !Lock.gameObject.activeSelf)
+			if(toolName == "ToolsX"  && !Lock.gameObject.activeSelf)
 			{
 				return true;
 			}
-			if( name != "ToolsX" )
+			if( toolName != "ToolsX" )
 			{
 				return true;
 			}
 		}
 		else if(Manager.Level == 6)
 		{
-			if(name == "Tools16"  && !Lock.gameObject.activeSelf)
+			if(toolName == "Tools16"  && !Lock.gameObject.activeSelf)
 			{
 				return true;
 			}
-			if( name != "Tools16" )
+			if( toolName != "Tools16" )
 			{
 				return true;
 			}

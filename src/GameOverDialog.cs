@@ -13,10 +13,8 @@ public class GameOverDialog : BaseDialog {
 	{
 		base.OnShow ();
 		// Reads saved values, so a score never written shows as 0.
-		int tempCurrentScore = PlayerPrefs.GetInt(keyScore);
-		int tempHightScore = PlayerPrefs.GetInt(keyHightScore);
-		score.text = tempCurrentScore.ToString();
-		hightScore.text = tempHightScore.ToString();
+		score.text = PlayerPrefs.GetInt(keyScore).ToString();
+		hightScore.text = PlayerPrefs.GetInt(keyHightScore).ToString();
 	}
 
 	public void OnlickDone ()

@@ -28,19 +28,17 @@ public class LevelBtn : MonoBehaviour {
 
 			// The level number is the third character of the object name, for example "lv3" gives
 			// 3.
-			string _lvl = gameObject.name[2].ToString();
-			int _scene = int.Parse (_lvl);
-			PlayerPrefs.SetInt("Level",_scene);
+			int level = int.Parse (gameObject.name[2].ToString());
+			PlayerPrefs.SetInt("Level",level);
 			Application.LoadLevel("GamePlay");
 			GameStatic.strLastScene = "Other";
 				}
 		else 
 		{
-			string _lvl = gameObject.name[2].ToString();
-			int _scene = int.Parse (_lvl);
-			PlayerPrefs.SetInt("Level",_scene);
+			int level = int.Parse (gameObject.name[2].ToString());
+			PlayerPrefs.SetInt("Level",level);
 			// The marker moves only to unlocked levels, but Level is saved either way.
-			if(_scene <= GameStatic.level)
+			if(level <= GameStatic.level)
 			{
 				objRedTarget.transform.position = transform.position;
 			}

@@ -15,11 +15,11 @@ public class Score : MonoBehaviour
     /// </summary>
     public void AddScore(int aScore)
     {
-        int score = PlayerPrefs.GetInt(keyScore);
-        score += aScore;
-        PlayerPrefs.SetInt(keyScore, score);
+        int total = PlayerPrefs.GetInt(keyScore);
+        total += aScore;
+        PlayerPrefs.SetInt(keyScore, total);
         PlayerPrefs.Save();
-        this.score.text = score.ToString();
+        this.score.text = total.ToString();
     }
 
     /// <summary>
@@ -35,8 +35,7 @@ public class Score : MonoBehaviour
 
         PlayerPrefs.SetInt(keyScore, 0);
 
-        int score = PlayerPrefs.GetInt(keyScore);
-        this.score.text = score.ToString();
+        this.score.text = PlayerPrefs.GetInt(keyScore).ToString();
     }
 
     public void SetScoreAnim(int aScorePlus)

@@ -8,8 +8,7 @@ public class TutorialMinigame : MonoBehaviour {
 	void Awake()
     {
         // A missing key reads as 0, which selects whichever TypeMiniGame has value 0.
-        int type = PlayerPrefs.GetInt("tutorialGame");
-        typeMinigame = (TypeMiniGame) type;
+        typeMinigame = (TypeMiniGame)PlayerPrefs.GetInt("tutorialGame");
         Debug.Log("Type Mini : " + typeMinigame);
         // Each case shows exactly one tutorial image and hides the rest; the image index per game
         // is fixed by the order of tutImage set in the editor, so tutImage needs at least six

@@ -17,27 +17,27 @@ public class level6 : MonoBehaviour {
 				Debug.Log ("Load 1/........");
 				if (GameStatic.ListLevel6Tatoo.Count > 0) {
 						Debug.Log ("Load 2/........");
-						foreach (DeletedList tatoo in GameStatic.ListLevel6Tatoo) {
-								Debug.Log (tatoo.NameObject);
+						foreach (DeletedList entry in GameStatic.ListLevel6Tatoo) {
+								Debug.Log (entry.NameObject);
 								// Find returns null when no object has the stored name, and that
 								// name is skipped.
-								GameObject _tatooClone = GameObject.Find (tatoo.NameObject);
-								if (_tatooClone != null && _tatooClone.name.StartsWith ("tooth")) {
+								GameObject tooth = GameObject.Find (entry.NameObject);
+								if (tooth != null && tooth.name.StartsWith ("tooth")) {
 										// Each recorded tooth gets a new tatoo copy at its
 										// position.
-										Instantiate (this.tatoo, _tatooClone.transform.position, Quaternion.identity);
+										Instantiate (this.tatoo, tooth.transform.position, Quaternion.identity);
 								}
 						}
 				}
 
 				if (GameStatic.ListLevel6Color.Count > 0) {
 
-						foreach (DeletedList _delete in GameStatic.ListLevel6Color) {
-								Debug.Log (_delete.NameObject);
-								GameObject _colorClone = GameObject.Find (_delete.NameObject);
+						foreach (DeletedList entry in GameStatic.ListLevel6Color) {
+								Debug.Log (entry.NameObject);
+								GameObject tooth = GameObject.Find (entry.NameObject);
 								// This restores the blue that Mission14 applies.
-								if (_colorClone != null && _colorClone.name.StartsWith ("tooth")) {
-										_colorClone.GetComponent<SpriteRenderer> ().color = _newwColor;
+								if (tooth != null && tooth.name.StartsWith ("tooth")) {
+										tooth.GetComponent<SpriteRenderer> ().color = _newwColor;
 								}
 						}
 				}
