@@ -161,8 +161,7 @@ namespace Dentist.Minigame.Fishing
         {
             gameState = GameState.GAMEOVER;
 
-            int score = PlayerPrefs.GetInt(keyScore, 0);
-            scoreControl.SetHightScore(score);
+            scoreControl.SetHightScore(PlayerPrefs.GetInt(keyScore, 0));
         }
 
         public void GamePause()

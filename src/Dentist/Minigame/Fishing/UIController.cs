@@ -66,8 +66,7 @@ namespace Dentist.Minigame.Fishing
                     break;
             }
             Debug.Log("..............." + GameStatic.MiniGameScore);
-            Text targetText = GameObject.Find("TargetScore").transform.FindChild("Text").GetComponent<Text>();
-            targetText.text = GameStatic.MiniGameScore.ToString();
+            GameObject.Find("TargetScore").transform.FindChild("Text").GetComponent<Text>().text = GameStatic.MiniGameScore.ToString();
         }
     }
 }

@@ -198,8 +198,7 @@ namespace Dentist.Minigame.FlappyBird
 
             // Reads the saved current score, not the score object, so the score must already be
             // written under keyScore.
-            int score = PlayerPrefs.GetInt(keyScore, 0);
-            scoreControl.SetHightScore(score);
+            scoreControl.SetHightScore(PlayerPrefs.GetInt(keyScore, 0));
         }
 
         public void GamePause()

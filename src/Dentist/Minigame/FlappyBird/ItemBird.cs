@@ -24,7 +24,7 @@ namespace Dentist.Minigame.FlappyBird
 
         public GameObject timerPlusObj;
 
-        private Animation _timerPlusAnim;
+        private Animation _thunderAnim;
 
         void Awake(){
             _mainCamera = Camera.main;
@@ -89,28 +89,28 @@ namespace Dentist.Minigame.FlappyBird
         public void ThunderAnimation()
         {
             if(setAnimation != null){
-                GameObject birdContainer = GameObject.Find("ItemContainer");
-                GameObject textTimer = ObjectPool.current.GetObject(setAnimation);
-                textTimer.SetActive(true);
-                if(birdContainer != null)
+                GameObject itemContainer = GameObject.Find("ItemContainer");
+                GameObject thunder = ObjectPool.current.GetObject(setAnimation);
+                thunder.SetActive(true);
+                if(itemContainer != null)
                 {
-                    textTimer.transform.SetParent(birdContainer.transform, false);
+                    thunder.transform.SetParent(itemContainer.transform, false);
                     // Places the effect at the item's position; this works because both share the
                     // ItemContainer parent.
-                    textTimer.transform.localPosition = new Vector3(gameObject.transform.localPosition.x,gameObject.transform.localPosition.y,gameObject.transform.localPosition.z) ;
+                    thunder.transform.localPosition = new Vector3(gameObject.transform.localPosition.x,gameObject.transform.localPosition.y,gameObject.transform.localPosition.z) ;
                 }
-                _timerPlusAnim = textTimer.GetComponent<Animation>();
-                _timerPlusAnim.Play();
+                _thunderAnim = thunder.GetComponent<Animation>();
+                _thunderAnim.Play();
             }
         }
 
         public void PlusScoreAnimation(){
             if(timerPlusObj != null){
-                GameObject birdContainer = GameObject.Find("ItemContainer");
+                GameObject itemContainer = GameObject.Find("ItemContainer");
                 GameObject textTimer = ObjectPool.current.GetObject(timerPlusObj);
                 textTimer.SetActive(true);
-                if(birdContainer != null){
-                    textTimer.transform.SetParent(birdContainer.transform, false);
+                if(itemContainer != null){
+                    textTimer.transform.SetParent(itemContainer.transform, false);
                     // The time bonus text appears 2.5 units above the item.
                     textTimer.transform.localPosition = new Vector3(gameObject.transform.localPosition.x,gameObject.transform.localPosition.y + 2.5f,gameObject.transform.localPosition.z) ;
                     textTimer.GetComponent<SetAnimation>().MoveItemAnimation();

@@ -17,18 +17,18 @@ namespace Dentist.Minigame.HitIt
         /// </summary>
         public void SpawnHole()
         {
-            int a = 0;
-            int b = 0;
+            int row = 0;
+            int column = 0;
             for (int i = 0; i < 9; ++i)
             {
                 GameObject tempObj = GameObject.Instantiate(holePrefab) as GameObject;
                 tempObj.transform.SetParent(table, false);
                 tempObj.transform.localScale = Vector3.one;
-                tempObj.transform.localPosition = new Vector3(-3f + b * 3, 4f + -3.5f * a, 0);
-                b++;
+                tempObj.transform.localPosition = new Vector3(-3f + column * 3, 4f + -3.5f * row, 0);
+                column++;
                 // After every third hole, the column resets and the next row starts.
                 if ((i+1) % 3 == 0)
-                { b = 0; a++; }
+                { column = 0; row++; }
             }
         }
     }

@@ -54,8 +54,7 @@ namespace Dentist.Minigame.HitIt
                         break;
                     }
                 }
-                int lengthTemp = _listPos.Count;
-                int randomTemp = UnityEngine.Random.Range(0, lengthTemp);
+                int randomTemp = UnityEngine.Random.Range(0, _listPos.Count);
                 Vector3 tempPosition = _listPos[randomTemp].localPosition;
 
                 GameObject tempObj = ObjectPool.current.GetObject(item);
@@ -72,8 +71,7 @@ namespace Dentist.Minigame.HitIt
 
             for (int j = 0; j <= number; ++j)
             {
-                int count = System.Enum.GetNames(typeof(TypeItem)).Length;
-                int random = UnityEngine.Random.Range(0, count);
+                int random = UnityEngine.Random.Range(0, System.Enum.GetNames(typeof(TypeItem)).Length);
                 // The enum index is used as a TypeItem; a DONGHO roll is skipped, so fewer items
                 // spawn that round.
                 TypeItem type = (TypeItem)random;
@@ -91,8 +89,7 @@ namespace Dentist.Minigame.HitIt
                         break;
                     }
                 }
-                int lengthTemp = _listPos.Count;
-                int randomTemp = UnityEngine.Random.Range(0, lengthTemp);
+                int randomTemp = UnityEngine.Random.Range(0, _listPos.Count);
                 Vector3 tempPosition = _listPos[randomTemp].localPosition;
 
                 GameObject tempObj = ObjectPool.current.GetObject(item);

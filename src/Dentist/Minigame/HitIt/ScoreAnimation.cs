@@ -60,9 +60,9 @@ namespace Dentist.Minigame.HitIt
         /// Only 200, 100, 40, -5 and 5 pick a label. Any other value keeps the previous _scoreItem,
         /// which is null on the first call.
         /// </summary>
-        public void SetAnimationMove(Vector3 aPos, int aType)
+        public void SetAnimationMove(Vector3 aPos, int aScore)
         {
-            switch (aType)
+            switch (aScore)
             {
                 case 200 :
                     _scoreItem = score1;
@@ -96,8 +96,7 @@ namespace Dentist.Minigame.HitIt
             _scoreItem = tempScore;
 
             SetStartPosition(aPos);
-            ScoreItem scoreItem = tempScore.GetComponent<ScoreItem>();
-            scoreItem.BeginMove();
+            tempScore.GetComponent<ScoreItem>().BeginMove();
         }
     }
 }

@@ -50,8 +50,7 @@ namespace Dentist.Minigame.HitIt
 		/// </summary>
 		void SetTargetScore()
 		{
-			int temp = PlayerPrefs.GetInt("tutorialGame");
-			TypeMiniGame type = (TypeMiniGame)temp;
+			TypeMiniGame type = (TypeMiniGame)PlayerPrefs.GetInt("tutorialGame");
 			Debug.Log("Type Mini : " + type);
 			switch (type)
 			{

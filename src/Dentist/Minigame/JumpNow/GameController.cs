@@ -127,8 +127,7 @@ namespace Dentist.Minigame.JumpNow
 			gameState = GameState.GAMEOVER;
 
 			// Reads the score that Score saved under keyScore.
-			int tempOldScore = PlayerPrefs.GetInt (keyScore);
-			scoreControl.SetHightScore (tempOldScore);
+			scoreControl.SetHightScore (PlayerPrefs.GetInt (keyScore));
 
 			cameraFollow.SetCameraFollow ();
 		}

@@ -25,7 +25,7 @@ namespace Dentist.Minigame.JumpNow {
 		public Queue<GameObject> itemGroupQueue;
 
 		private int indexItemGroupRemoved;
-		private GameObject firstItemGroupInQueue;
+		private GameObject lastItemGroupInQueue;
 
 		// ====== singleton ====== //
 		public static SpawnItemController Instance = null;
@@ -53,7 +53,7 @@ namespace Dentist.Minigame.JumpNow {
 			GameObject parentGroup = new GameObject ();
 			parentGroup.name = "Square";
 			parentGroup.transform.SetParent (parentItem, false);
-			Vector3 tempPosition = new Vector3 (0f, 0f, 0f);
+			Vector3 tempPosition = Vector3.zero;
 			int arrayLenght = itemPrefabs.Length;
 			int tempRow = 0;
 			int tempColum = 0;
@@ -83,13 +83,11 @@ namespace Dentist.Minigame.JumpNow {
 			GameObject parentGroup = new GameObject ();
 			parentGroup.name = "Triangle";
 			parentGroup.transform.SetParent (parentItem, false);
-			Vector3 tempPosition = new Vector3 (0f, 0f, 0f);
+			Vector3 tempPosition = Vector3.zero;
 			int arrayLenght = itemPrefabs.Length;
 			int tempColum = 0;
 			int tempRow = 0;
-			int layer = 0;
 			for (int j = 0; j < aLayer; j++) {
-				layer++;
 				tempColum = 0;
 				for (int i = 0; i <= j * 2; i++) {
 						// random
@@ -113,13 +111,11 @@ namespace Dentist.Minigame.JumpNow {
 			GameObject parentGroup = new GameObject ();
 			parentGroup.name = "Triangle2";
 			parentGroup.transform.SetParent (parentItem, false);
-			Vector3 tempPosition = new Vector3 (0f, 0f, 0f);
+			Vector3 tempPosition = Vector3.zero;
 			int arrayLenght = itemPrefabs.Length;
 			int tempColum = 0;
 			int tempRow = 0;
-			int layer = 0;
 			for (int j = 0; j < aLayer; j++) {
-				layer++;
 				tempColum = 0;
 				for (int i = 0; i <= j * 2; i++) {
 					// random
@@ -143,7 +139,7 @@ namespace Dentist.Minigame.JumpNow {
 			GameObject parentGroup = new GameObject ();
 			parentGroup.name = "Line";
 			parentGroup.transform.SetParent (parentItem, false);
-			Vector3 tempPosition = new Vector3 (0f, 0f, 0f);
+			Vector3 tempPosition = Vector3.zero;
 			int arrayLenght = itemPrefabs.Length;
 			for (int i = 0; i <= totalItem; i++) {
 				// random
@@ -165,7 +161,7 @@ namespace Dentist.Minigame.JumpNow {
 			GameObject parentGroup = new GameObject ();
 			parentGroup.name = "IsoscelesTriangle";
 			parentGroup.transform.SetParent (parentItem, false);
-			Vector3 tempPosition = new Vector3 (0f, 0f, 0f);
+			Vector3 tempPosition = Vector3.zero;
 			int arrayLenght = itemPrefabs.Length;
 			int tempColum = 0;
 			int tempRow = 0;			
@@ -218,7 +214,7 @@ namespace Dentist.Minigame.JumpNow {
 
 				itemGroupQueue.Enqueue(groupObj);	
 				if (i== 4) {
-					firstItemGroupInQueue = groupObj;
+					lastItemGroupInQueue = groupObj;
 				}
 			}			
 		}
@@ -232,7 +228,7 @@ namespace Dentist.Minigame.JumpNow {
 		{
 			// World Y of the top group is used as local Y of the new one, so this spacing holds
 			// only while parentItem sits at world origin.
-			Vector3 tempPosition = firstItemGroupInQueue.transform.position;
+			Vector3 tempPosition = lastItemGroupInQueue.transform.position;
 
 			int arrayLenght = itemGroupPrefabs.Length;
 			
@@ -250,7 +246,7 @@ namespace Dentist.Minigame.JumpNow {
 			groupObj.transform.localPosition = new Vector3 (position[positionIndex], tempPosition.y + 8f, 
 			                                                tempPosition.z);			
 			itemGroupQueue.Enqueue(groupObj);
-			firstItemGroupInQueue = groupObj;
+			lastItemGroupInQueue = groupObj;
 		}
 
 		
@@ -272,8 +268,7 @@ namespace Dentist.Minigame.JumpNow {
 		/// </summary>
 		public int GetIndexItemGroupQueue(GameObject itemGroup)
 		{
-			int i = System.Array.IndexOf (itemGroupQueue.ToArray (), itemGroup);
-			return i;
+			return System.Array.IndexOf (itemGroupQueue.ToArray (), itemGroup);
 		}
 
 

@@ -46,8 +46,7 @@ namespace Dentist.Minigame.JumpNow {
 		/// </summary>
 		private void SetTargetScore()
 		{
-			int typeCurrent = PlayerPrefs.GetInt ("tutorialGame");
-			TypeMiniGame type = (TypeMiniGame)typeCurrent;
+			TypeMiniGame type = (TypeMiniGame)PlayerPrefs.GetInt ("tutorialGame");
 			Debug.Log ("Type Mini : " + type);
 
 			switch (type) {

@@ -55,8 +55,7 @@ namespace Dentist.Minigame.MatchTheCard {
 			// exactly once in a 4x4 grid spaced 2.1 by 2.9.
 			for (int i = 1; i <= 16; i++) {
 				// random
-				int arrayLenght = _listCard.Count;
-				int indexRandom = Random.Range(0, arrayLenght);
+				int indexRandom = Random.Range(0, _listCard.Count);
 	
 				GameObject card = Instantiate(_listCard[indexRandom]) as GameObject;
 				// Keeps the prefab name (without "(Clone)") because Card picks its face sprite by

@@ -149,9 +149,7 @@ namespace Dentist.Minigame.MatchTheCard
 			gameState = GameState.GAMEOVER;
 			
 			// Reads this round's score, saved by ScoreCounter at the start and on each miss.
-			int tempOldScore = PlayerPrefs.GetInt (keyScore);
-
-			scoreCounter.SetHightScore (tempOldScore);
+			scoreCounter.SetHightScore (PlayerPrefs.GetInt (keyScore));
 		}
 
 		//Button Pause
@@ -194,9 +192,7 @@ namespace Dentist.Minigame.MatchTheCard
 			// Cards are judged in pairs: the list holds at most two entries and is cleared as soon
 			// as the second one arrives.
 			_doubleCard.Add (aCard);
-			int tem_count = _doubleCard.Count;
-
-			if (tem_count == 2) {
+			if (_doubleCard.Count == 2) {
 
 				Card tem_Card1 = _doubleCard [0];
 				Card tem_Card2 = _doubleCard [1];

@@ -8,28 +8,28 @@ namespace Dentist.Minigame.MatchTheCard {
 		/// <summary>
 		/// The score starts at 60 and only ever goes down.
 		/// </summary>
-		private int _initScore = 60;
+		private int _score = 60;
 
 		public string keyScore = string.Empty;
 		public string keyHightScore = string.Empty;
 
 		void Awake ()
 		{
-			scoreText.text = _initScore.ToString ();
+			scoreText.text = _score.ToString ();
 		}
 
 		void Start ()
 		{
-			PlayerPrefs.SetInt (keyScore, _initScore);
+			PlayerPrefs.SetInt (keyScore, _score);
 		}
 		
 		public void DecrementScore(){
-			_initScore -= 2;
+			_score -= 2;
 			// The score is shown and saved only while it stays at 0 or above; the move that takes
 			// it below 0 triggers game over instead.
-			if(_initScore >= 0){
-				scoreText.text = _initScore.ToString ();
-				PlayerPrefs.SetInt (keyScore, _initScore);	
+			if(_score >= 0){
+				scoreText.text = _score.ToString ();
+				PlayerPrefs.SetInt (keyScore, _score);	
 			}else{
 				GameObject.Find ("GameOverController").transform.GetComponent<GameOver> ().SetGameOver ();
 			}

@@ -34,10 +34,9 @@ namespace Dentist.Minigame.MatchTheCard
 		}
 
 		private void SetTargetScore(){
-			int tuto = PlayerPrefs.GetInt("tutorialGame");
-			// The stored tutorialGame value is cast directly to a mini-game type; any value
+						// The stored tutorialGame value is cast directly to a mini-game type; any value
 			// outside the cases below leaves MiniGameScore unchanged.
-			TypeMiniGame type = (TypeMiniGame)tuto;
+			TypeMiniGame type = (TypeMiniGame)PlayerPrefs.GetInt("tutorialGame");
 
 			Debug.Log("Type Mini : " + type);
 

@@ -98,7 +98,7 @@ namespace Dentist.Minigame.SortTools {
 		//Destroy
 		public void DestroyItem(){
 			
-			_trans.localScale = new Vector3(1f, 1f, 1f);
+			_trans.localScale = Vector3.one;
 			isFirstElement = false;
 
 			// Scale and flag are reset first so the pooled object comes back clean; after that the
