@@ -28,8 +28,7 @@ namespace Host
             Fishing.UIController ui = Obj("UIController", p.ui).AddComponent<Fishing.UIController>();
             ui.targetScore = p.targetScore;
             ui.targetScoreObj = p.targetScoreObj;
-            GameObject pause = Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow);
-            Driver.Wire(pause, gc.GamePause);
+            Driver.Wire(Button("BtnPause", p.ui, gc.gamePauseDialog.OnShow), gc.GamePause);
 
             // The ground the bird dies on, the camera's child so that it goes along under the whole
             // flight; the top it cannot pass.

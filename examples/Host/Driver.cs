@@ -60,61 +60,61 @@ namespace Host
         /// <summary>Runs one command line of the host.</summary>
         public static void Run(string line)
         {
-            string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0)
+            string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
             {
                 return;
             }
-            switch (w[0])
+            switch (words[0])
             {
                 case "pref":
-                    PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
+                    PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
                     break;
                 case "press":
-                    Mouse(Num(w[1]), Num(w[2]), true);
+                    Mouse(Num(words[1]), Num(words[2]), true);
                     break;
                 case "move":
-                    Mouse(Num(w[1]), Num(w[2]), true);
+                    Mouse(Num(words[1]), Num(words[2]), true);
                     break;
                 case "release":
                     Mouse(_mouseWorld.x, _mouseWorld.y, false);
                     break;
                 case "click":
-                    Mouse(Num(w[1]), Num(w[2]), true);
-                    Mouse(Num(w[1]), Num(w[2]), false);
+                    Mouse(Num(words[1]), Num(words[2]), true);
+                    Mouse(Num(words[1]), Num(words[2]), false);
                     break;
                 case "key":
-                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
+                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
                     Input.SetKey(key, true);
                     Engine.Step();
                     Input.SetKey(key, false);
                     break;
                 case "tilt":
-                    Input.acceleration = new Vector3(Num(w[1]), Input.acceleration.y, Input.acceleration.z);
+                    Input.acceleration = new Vector3(Num(words[1]), Input.acceleration.y, Input.acceleration.z);
                     Engine.Step();
                     break;
                 case "axis":
-                    Input.SetAxis(w[1], Num(w[2]));
+                    Input.SetAxis(words[1], Num(words[2]));
                     Engine.Step();
                     break;
                 case "touch":
                     Touch touch = new Touch();
-                    touch.phase = w[1] == "began" ? TouchPhase.Began : w[1] == "moved" ? TouchPhase.Moved : TouchPhase.Ended;
-                    touch.position = Screen(new Vector3(Num(w[2]), Num(w[3]), 0f));
+                    touch.phase = words[1] == "began" ? TouchPhase.Began : words[1] == "moved" ? TouchPhase.Moved : TouchPhase.Ended;
+                    touch.position = Screen(new Vector3(Num(words[2]), Num(words[3]), 0f));
                     Input.touches = new[] { touch };
                     Engine.Step();
                     break;
                 case "button":
-                    Button(w[1]);
+                    Button(words[1]);
                     break;
                 case "wait":
-                    Engine.Run(Num(w[1]));
+                    Engine.Run(Num(words[1]));
                     break;
                 case "show":
                     Console.Write(Show());
                     break;
                 default:
-                    Console.WriteLine("unknown command: " + w[0]);
+                    Console.WriteLine("unknown command: " + words[0]);
                     break;
             }
         }

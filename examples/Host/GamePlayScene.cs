@@ -136,9 +136,9 @@ namespace Host
                                 dirt.tool = tool;
                                 dirt.doneStar = star;
                                 dirt.bubble = Part("bubble", dirt.gameObject);
-                                Tools fog = Add<Tools>(tool);
-                                fog.fog = Part("fog", tool);
-                                fog.niffi = dirt.gameObject;
+                                Tools fogTool = Add<Tools>(tool);
+                                fogTool.fog = Part("fog", tool);
+                                fogTool.niffi = dirt.gameObject;
                                 break;
                             case 'F':
                                 Mission3 decay = Add<Mission3>(Spot("decay" + id, x, y));

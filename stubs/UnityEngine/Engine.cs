@@ -382,8 +382,7 @@ namespace UnityEngine
             object[] args = method.GetParameters().Length == 0 ? null : new object[] { arg };
             try
             {
-                object result = method.Invoke(mb, args);
-                IEnumerator routine = result as IEnumerator;
+                IEnumerator routine = method.Invoke(mb, args) as IEnumerator;
                 if (routine != null)
                 {
                     StartCoroutine(mb, routine);

@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Bird = Dentist.Minigame.FlappyBird.GameController;
+using BirdGame = Dentist.Minigame.FlappyBird.GameController;
 using ItemBird = Dentist.Minigame.FlappyBird.ItemBird;
 using Cards = Dentist.Minigame.MatchTheCard.CardSpawnController;
 using Match = Dentist.Minigame.MatchTheCard.GameController;
@@ -43,7 +43,7 @@ namespace Dentist.Tests
                 Assert.True(On(stage) && bird.velocity.x == 0f, stage);
             }
             Run("wait 0.7", "click 0 0");
-            Assert.Equal(GameState.PLAYING, Bird.Instance.gameState);
+            Assert.Equal(GameState.PLAYING, BirdGame.Instance.gameState);
             float flap = bird.velocity.y;
             Run("click 0 0");
             Assert.True(flap > 6f && bird.velocity.y < flap && bird.velocity.x == 2f);
@@ -61,7 +61,7 @@ namespace Dentist.Tests
             UnityEngine.Random.InitState(1);
             bird.transform.position = new Vector3(600f, bird.transform.position.y, 0f);
             Run("wait 3");
-            Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y < -4.5f);
+            Assert.True(BirdGame.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y < -4.5f);
             Assert.InRange(time - Timer.Instance.totalTime, 2.95f, 3.05f);
             Assert.Equal(2, Engine.FindActive<ItemBird>().Count);
         }
@@ -73,8 +73,8 @@ namespace Dentist.Tests
             {
                 Rigidbody2D bird = StartBird(seed, seed == 22 ? 1 : 0);
                 Run("wait 4.2");
-                for (int k = 0; k < 90 && Bird.Instance.gameState == GameState.PLAYING; k++) Run("click 0 0", "wait 0.98");
-                Assert.True(Bird.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y > 4f);
+                for (int k = 0; k < 90 && BirdGame.Instance.gameState == GameState.PLAYING; k++) Run("click 0 0", "wait 0.98");
+                Assert.True(BirdGame.Instance.gameState == GameState.GAMEOVER && bird.transform.position.y > 4f);
                 Assert.Equal(seed == 22, Timer.Instance.totalTime == 0f);
                 // From a Lock the round is judged against 100 in the target dialog.
                 Run("wait 1.2");
@@ -124,7 +124,7 @@ namespace Dentist.Tests
             Run("button BtnOnClickResume", "wait 0.2");
             Assert.True(Time.timeScale == 1f && bird.transform.position.x > at.x && !On("GamePauseDialog"));
             Run("wait 3");
-            Assert.True(On("GameOverDialog") && !On("GameTargetDialog") && Bird.Instance.gameOverDialog.hightScore.text == Text("ScoreText"));
+            Assert.True(On("GameOverDialog") && !On("GameTargetDialog") && BirdGame.Instance.gameOverDialog.hightScore.text == Text("ScoreText"));
             Run("button BtnPause", "button BtnOnClickQuit");
             Assert.Equal("miniGameManager", Application.loadedLevelName);
 

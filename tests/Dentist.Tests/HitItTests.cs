@@ -185,8 +185,6 @@ namespace Dentist.Tests
             Assert.Equal(win ? "GameHitIt" : "GamePlay", Application.loadedLevelName);
         }
 
-        // Rules the jobs rest on.
-
         [Fact]
         public void WavesNeverTakeMoreHolesThanAreFreeAndStopAtGameOver()
         {
