@@ -34,7 +34,7 @@ namespace Dentist.Minigame.MatchTheCard
 		}
 
 		private void SetTargetScore(){
-						// The stored tutorialGame value is cast directly to a mini-game type; any value
+			// The stored tutorialGame value is cast directly to a mini-game type; any value
 			// outside the cases below leaves MiniGameScore unchanged.
 			TypeMiniGame type = (TypeMiniGame)PlayerPrefs.GetInt("tutorialGame");
 
